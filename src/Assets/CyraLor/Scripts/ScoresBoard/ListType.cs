@@ -1,0 +1,38 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]public class ListType : MonoBehaviour
+{
+	public bool IsLocal;
+	public bool IsOnlineWeek;
+	public bool IsOnlineMonth;
+	public bool IsOnlineTotal;
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void OnClick()
+	{
+		HSTypeBtnBack.TargetPos = transform.localPosition;
+		if(IsLocal)
+		{
+			((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.LocalPre);
+		}
+		else if(IsOnlineWeek)
+		{
+			((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.OnlineWPre);
+		}
+		else if(IsOnlineMonth)
+		{
+			((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.OnlineMPre);
+		}
+		else if(IsOnlineTotal)
+		{
+			((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.OnlineTPre);
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+
+[Serializable]
+public class Incativator : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.GameObject PlayerCar;
+
+	public Incativator()
+	{
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		if (base.transform.position.z + 15f < PlayerCar.transform.position.z)
+		{
+			((UnityEngine.Component)this).active = false;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

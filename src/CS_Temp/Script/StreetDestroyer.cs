@@ -1,0 +1,19 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class StreetDestroyer : MonoBehaviour
+{
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		if (transform.position.z < Camera.mainCamera.transform.position.z - 10)
+		{
+			Destroy(gameObject);
+			Debug.Log("Destroy");
+		}
+	}
+}
