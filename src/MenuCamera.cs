@@ -301,6 +301,14 @@ public class MenuCamera : MonoBehaviour
 				{
 					hit.collider.gameObject.GetComponent<ListType>().OnClick();
 				}
+				else if(hit.collider.name == "BtnSync")
+				{
+					hit.collider.gameObject.GetComponent<Sync>().OnClick();
+				}
+				else if(hit.collider.name == "BtnNewScore")
+				{
+					hit.collider.gameObject.GetComponent<NewScore>().OnClick();
+				}
 		    }
 		}
 		

@@ -10,7 +10,7 @@ public class StreetDestroyer : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (transform.position.z < Camera.mainCamera.transform.position.z - 10)
+		if (transform.position.z < UnityEngine.Camera.mainCamera.transform.position.z - 10)
 		{
 			Destroy(gameObject);
 			Debug.Log("Destroy");

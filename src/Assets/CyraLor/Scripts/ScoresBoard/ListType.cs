@@ -20,19 +20,19 @@ using UnityEngine;
 		HSTypeBtnBack.TargetPos = transform.localPosition;
 		if(IsLocal)
 		{
-			((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.LocalPre);
+			((ScoresBoard) UnityEngine.Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.LocalPre);
 		}
 		else if(IsOnlineWeek)
 		{
-			((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.OnlineWPre);
+			((ScoresBoard) UnityEngine.Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.OnlineWPre);
 		}
 		else if(IsOnlineMonth)
 		{
-			((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.OnlineMPre);
+			((ScoresBoard) UnityEngine.Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.OnlineMPre);
 		}
 		else if(IsOnlineTotal)
 		{
-			((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.OnlineTPre);
+			((ScoresBoard) UnityEngine.Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.OnlineTPre);
 		}
 	}
 }

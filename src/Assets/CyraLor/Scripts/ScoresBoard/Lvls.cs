@@ -7,10 +7,10 @@ using UnityEngine;
 	public virtual void Start()
 	{
 		Debug.Log("XXXXXXX");
-		((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).SwitchToLevel("01");
-		((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).LoadCashScores();
-		((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.OnlineWPre);
-		((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).SyncScores();
+		((ScoresBoard) UnityEngine.Camera.main.GetComponent(typeof(ScoresBoard))).SwitchToLevel("01");
+		((ScoresBoard) UnityEngine.Camera.main.GetComponent(typeof(ScoresBoard))).LoadCashScores();
+		((ScoresBoard) UnityEngine.Camera.main.GetComponent(typeof(ScoresBoard))).ShowScores(ScoresBoard.OnlineWPre);
+		((ScoresBoard) UnityEngine.Camera.main.GetComponent(typeof(ScoresBoard))).SyncScores();
 	}
 
 	public virtual void Update()

@@ -16,7 +16,7 @@ using UnityEngine;
 		int randomScore = UnityEngine.Random.Range(0, 1000);
 		Debug.Log(randomScore);
 		ScoresBoard.NewScore("Test", randomScore);
-		((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).SyncScores();
-		((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).ShowRefresh();
+		((ScoresBoard) UnityEngine.Camera.main.GetComponent(typeof(ScoresBoard))).SyncScores();
+		((ScoresBoard) UnityEngine.Camera.main.GetComponent(typeof(ScoresBoard))).ShowRefresh();
 	}
 }

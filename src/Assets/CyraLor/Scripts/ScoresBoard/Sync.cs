@@ -13,6 +13,6 @@ using UnityEngine;
 
 	public virtual void OnClick()
 	{
-		((ScoresBoard) Camera.main.GetComponent(typeof(ScoresBoard))).SyncScores();
+		((ScoresBoard) UnityEngine.Camera.main.GetComponent(typeof(ScoresBoard))).SyncScores();
 	}
 }
