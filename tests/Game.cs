@@ -34,18 +34,53 @@ static class Game
 
 	public static IDisposable Server(string secretKey = "YOUR_SECRET_KEY") => ScoreServer.Start(Port, secretKey);
 
-	// Loads the level as the game gets there: the drive through the menu.
-	public static void Load(int level)
+	// Loads the level as the game gets there: the drive through the menu, with or without the props (traffic,
+	// tanks, police blocks, coins and pick-ups) that PropsCreator places.
+	public static void Load(int level, bool props = true)
 	{
 		Console.SetOut(output = new StringWriter());
 		Program.Load(0);
-		Run("frames 1");
 		if (level == 1)
 		{
+			Run("frames 1");
 			Application.LoadLevel(1);
-			Run("frames 2");
+			Run("frames 1");
+			Object("PropsCreator").SetActive(props);
 		}
+		Run("frames 1");
 	}
+
+	// Runs frames until the condition holds, at most that many.
+	public static bool Until(Func<bool> condition, int frames)
+	{
+		for (; frames > 0 && !condition(); frames--)
+			Engine.Frame();
+		return condition();
+	}
+
+	// Puts a pooled object in the player's lane, that far ahead.
+	public static GameObject Place(string name, float ahead)
+	{
+		GameObject thing = Object(name);
+		Vector3 body = Object("Car_Body").transform.position;
+		thing.SetActive(true);
+		thing.transform.position = new Vector3(body.x, 0.12f, body.z + ahead);
+		return thing;
+	}
+
+	public static void Teleport(string name, float z)
+	{
+		Object(name).transform.position = new Vector3(0, 0, z);
+	}
+
+	// The board's local list of level "01", as ScoresBoard keeps it.
+	public static void LocalScores(params (string name, int score, bool synced)[] scores)
+	{
+		for (int i = 1; i <= 8; i++)
+			ScoresBoard.SaveScore(i <= scores.Length ? new Score(scores[i - 1].name, scores[i - 1].score, scores[i - 1].synced) : new Score("---", 0, true), "01", ScoresBoard.LocalPre, i);
+	}
+
+	public static string[] Board(int field) => Enumerable.Range(1, 8).Select(i => Get<TextMesh>((field == 0 ? "Name" : "Score") + i).text).ToArray();
 
 	public static void Run(params string[] commands)
 	{

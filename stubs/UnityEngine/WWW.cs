@@ -44,7 +44,7 @@ namespace UnityEngine
 			try
 			{
 				if (url.StartsWith("file://"))
-					bytes = File.ReadAllBytes(new Uri(url).LocalPath);
+					bytes = File.ReadAllBytes(url.Substring("file://".Length));
 				else
 				{
 					using HttpResponseMessage answer = form == null ? await client.GetAsync(url) : await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
