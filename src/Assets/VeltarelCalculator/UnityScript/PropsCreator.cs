@@ -440,7 +440,7 @@ using Boo.Lang.Runtime;
 				LevelMenu.GameStatus = "Unlock_Life";
 				UnlockTime = 0;
 			}
-			if(!((TotalScore + CarControl.Score.Get() <= 20000) || (IsPU_Repair_Enabled != enabledFlag)))
+			if(!((TotalScore + CarControl.Score.Get() <= 20000) || (IsPU_Repair_Enabled == enabledFlag)))
 			{
 				GameObject.Find("Txt_Score").audio.Play();
 				IsPU_Repair_Enabled = true;
@@ -448,7 +448,7 @@ using Boo.Lang.Runtime;
 				LevelMenu.GameStatus = "Unlock_Repair";
 				UnlockTime = 0;
 			}
-			if(!((TotalScore + CarControl.Score.Get() <= 35000) || (IsPU_Speed_Enabled != enabledFlag)))
+			if(!((TotalScore + CarControl.Score.Get() <= 35000) || (IsPU_Speed_Enabled == enabledFlag)))
 			{
 				GameObject.Find("Txt_Score").audio.Play();
 				IsPU_Speed_Enabled = true;
@@ -464,7 +464,7 @@ using Boo.Lang.Runtime;
 				LevelMenu.GameStatus = "Unlock_Life";
 				UnlockTime = 0;
 			}
-			if(!((TotalScore + CarControl.Score.Get() <= 120000) || (IsPU_Shield_Enabled != enabledFlag)))
+			if(!((TotalScore + CarControl.Score.Get() <= 120000) || (IsPU_Shield_Enabled == enabledFlag)))
 			{
 				GameObject.Find("Txt_Score").audio.Play();
 				IsPU_Shield_Enabled = true;
@@ -472,7 +472,7 @@ using Boo.Lang.Runtime;
 				LevelMenu.GameStatus = "Unlock_Shield";
 				UnlockTime = 0;
 			}
-			if(!((TotalScore + CarControl.Score.Get() <= 280000) || (IsPU_Fire_Enabled != enabledFlag)))
+			if(!((TotalScore + CarControl.Score.Get() <= 280000) || (IsPU_Fire_Enabled == enabledFlag)))
 			{
 				GameObject.Find("Txt_Score").audio.Play();
 				IsPU_Fire_Enabled = true;
