@@ -127,7 +127,8 @@ public static class Levels
 		foreach (string unlocked in new[] { "Life", "Repair", "Turbo", "Shield", "Fire" })
 			Text("Unlocked" + unlocked, camera, 0, 1, 1, "Unlocked: " + unlocked).SetActive(false);
 
-		Make("PropsCreator", null, 0, 0, 0, typeof(PropsCreator), typeof(MoveByCameraSpeed));
+		// Ahead of the car, as PropsCreator.Start needs to put the first police block at 50.
+		Make("PropsCreator", null, 0, 0, 20, typeof(PropsCreator), typeof(MoveByCameraSpeed));
 		for (int i = 1; i <= 12; i++)
 		{
 			GameObject car = Box("Car" + i, null, new Vector3(0.6f, 0.5f, 1.2f), 10, "Car", typeof(CarTasadof), typeof(AudioSource), typeof(Incativator), typeof(CarsShadow));
@@ -171,7 +172,7 @@ public static class Levels
 		GameObject helicopter = Make("Helicopter", null, -10, 4, -100, typeof(Helicopter), typeof(AudioSource));
 		Make("Bal", helicopter, 0, 0.5f, 0);
 		Make("Bal2", helicopter, 0, 0, -1);
-		Make("Rocket", helicopter, 0, 0, 0, typeof(Renderer));
+		Make("Rocket", null, 0, 0, -100, typeof(Renderer));
 		Make("RocketParticle", helicopter, 0, 0, 0, typeof(ParticleSystem));
 		Make("RocketHeliParticle", helicopter, 0, 0, 0, typeof(ParticleSystem), typeof(AudioSource));
 		Make("Target", null, 0, 0, -100);
