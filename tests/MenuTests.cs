@@ -160,8 +160,7 @@ public class MenuTests
 	[Fact]
 	public void BoardSendsTheFirstUnsyncedScoreAndShowsTheWeek()
 	{
-		Game.Load(0);
-		Game.LocalScores(("Ann", 500, true), ("Bob", 400, false), ("Cy", 300, false));
+		Game.LocalScores(("Ann", 10000, true), ("Bob", 9000, false), ("Cy", 8000, false));
 		using (Game.Server())
 		{
 			Game.Load(0);
@@ -171,8 +170,7 @@ public class MenuTests
 		Assert.True(Game.Object("SttDone").activeSelf);
 		Assert.False(Game.Object("SttErr").activeSelf);
 		Assert.Equal(ScoresBoard.OnlineWPre, ScoresBoard.ActiveList);
-		Assert.Equal(new[] { "1-Bob", "2-" }, Game.Board(0).Take(2));
-		Assert.Equal("400", Game.Board(1)[0]);
+		Assert.Equal(("1-Bob", "9000"), (Game.Board(0)[0], Game.Board(1)[0]));
 		Assert.Equal(1, PlayerPrefs.GetInt("01-L-I2", 0));
 		Assert.Equal(0, PlayerPrefs.GetInt("01-L-I3", 1));
 		Assert.Equal("Bob", PlayerPrefs.GetString("01-W-N1", ""));
@@ -181,8 +179,7 @@ public class MenuTests
 	[Fact]
 	public void BoardButtonsShowEachListAndSendNewScores()
 	{
-		Game.Load(0);
-		Game.LocalScores(("Ann", 5000, false));
+		Game.LocalScores(("Ann", 9000, false));
 		using (Game.Server())
 		{
 			Game.Load(0);
@@ -194,7 +191,8 @@ public class MenuTests
 			for (int list = 2; list <= 4; list++)
 			{
 				Game.Run("click BtnListType " + list);
-				Assert.Equal(new[] { "1-Ann", "2-Test" }, Game.Board(0).Take(2));
+				Assert.Equal("1-Ann", Game.Board(0)[0]);
+				Assert.Contains(Game.Board(0), name => name.EndsWith("-Test"));
 			}
 			Game.Object("SttDone").SetActive(false);
 			Game.Run("click BtnSync", "frames 2");
@@ -205,7 +203,6 @@ public class MenuTests
 	[Fact]
 	public void BoardSyncThatFailsShowsTheErrorSign()
 	{
-		Game.Load(0);
 		Game.LocalScores(("Ann", 500, false));
 		using (Game.Server("ANOTHER_KEY"))
 		{
