@@ -1,6 +1,6 @@
 // A stand-in for the Unity engine: the frame loop that the host calls, with time, input, scene loading,
-// PlayerPrefs and the application. A WWW that a routine waits on is waited for within the frame, so that
-// a frame never ends with the game's request still on the way.
+// PlayerPrefs and the application. A routine that yields a WWW holds up the frame until the answer is in, so
+// that the frames, which take no real time here, don't outrun the game's requests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -71,12 +71,8 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StartCoroutine(IEnumerator body)
-		{
-			Resume(body);
-		}
-
-		static void Resume(IEnumerator body)
+		// Runs a routine up to its next yield; it is resumed in a later frame, once its wait is over.
+		internal static void Resume(IEnumerator body)
 		{
 			try
 			{
@@ -237,7 +233,7 @@ namespace UnityEngine
 	{
 		static readonly string path = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
 		static readonly Dictionary<string, object> values = File.Exists(path)
-			? File.ReadAllLines(path).Select(line => line.Split('\t', 3)).ToDictionary(part => part[1], part =>
+			? File.ReadAllLines(path).Select(line => line.Split('\t', 3)).Where(part => part.Length == 3).ToDictionary(part => part[1], part =>
 				part[0] == "i" ? int.Parse(part[2]) : part[0] == "f" ? float.Parse(part[2], CultureInfo.InvariantCulture) : (object)part[2])
 			: new Dictionary<string, object>();
 

@@ -155,7 +155,7 @@ namespace UnityEngine
 		// Runs the routine at once up to its first yield, then once a frame as its yields allow (Engine.cs).
 		public void StartCoroutine(IEnumerator routine)
 		{
-			Engine.StartCoroutine(routine);
+			Engine.Resume(routine);
 		}
 
 		public void StartCoroutine_Auto(IEnumerator routine)

@@ -171,7 +171,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public float distance;
-		public Vector3 point;
 	}
 
 	public static class Physics
@@ -203,7 +202,7 @@ namespace UnityEngine
 					}
 				}
 				if (near <= far && near > 0 && near <= maxDistance && (hitInfo.collider == null || near < hitInfo.distance))
-					hitInfo = new RaycastHit { collider = box, distance = near, point = origin + way * near };
+					hitInfo = new RaycastHit { collider = box, distance = near };
 			}
 			return hitInfo.collider != null;
 		}

@@ -37,8 +37,6 @@ namespace UnityEngine
 			request = Fetch(url, form);
 		}
 
-		public bool isDone => request.IsCompleted;
-
 		async Task Fetch(string url, WWWForm form)
 		{
 			try
