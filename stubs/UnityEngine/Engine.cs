@@ -30,12 +30,13 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = Step * Time.timeScale;
 			Time.time += Time.deltaTime;
-			MonoBehaviour[] scripts = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+			GameObject[] live = objects.Where(o => o.activeInHierarchy).ToArray();
+			MonoBehaviour[] scripts = live.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 			foreach (MonoBehaviour script in scripts)
 				script.awoken = script.awoken || Send(script, "Awake");
 			foreach (MonoBehaviour script in scripts)
 				script.started = script.started || Send(script, "Start");
-			foreach (Rigidbody body in objects.Where(o => o.activeInHierarchy).Select(o => o.rigidbody).Where(b => b != null))
+			foreach (Rigidbody body in live.Select(o => o.rigidbody).Where(b => b != null))
 			{
 				body.velocity.y -= 9.81f * Time.deltaTime;
 				body.transform.position += body.velocity * Time.deltaTime;
