@@ -191,7 +191,8 @@ public static class Levels
 		streets.Car = player;
 		streets.Polic1 = police;
 		streets.Helicopter1 = helicopter;
-		chase.CarPos = helicopter.GetComponent<Helicopter>().CarPos = helicopter.GetComponent<Helicopter>().CarBase = player;
+		chase.CarPos = helicopter.GetComponent<Helicopter>().CarPos = body;
+		helicopter.GetComponent<Helicopter>().CarBase = player;
 		GameObject.Find("Enviroment").GetComponent<Enviroment>().Car = player;
 		GameObject.Find("Air").GetComponent<Fallow>().Target = player;
 		GameObject.Find("FPS").GetComponent<FPS>().CarPos = player;

@@ -210,11 +210,15 @@ public class DriveTests
 	public void PoliceChasesShootsAndLeavesAfterItsTime()
 	{
 		Drive(frames: 300);
+		Game.Run("key left", "key left", "frames 50");
 		Game.Teleport("PlayerCar", 4200);
 		Game.Teleport("StreetCreator", 4190);
 		Game.Run("frames 1");
 		Assert.Equal("Back", CameraFllow.CamView);
-		Assert.InRange(Game.Object("CarPolic1").transform.position.z, 4180, 4195);
+		Transform police = Game.Object("CarPolic1").transform;
+		Assert.InRange(police.position.z, 4180, 4195);
+		// It comes into the car's lane, not to x 0.
+		Assert.True(Game.Until(() => Mathf.Abs(police.position.x - -1.5f) < 0.2f, 300));
 		Assert.True(Game.Until(() => GUI_Life.Life < 3, 500));
 		CarControl.PU_ShieldTime = 1000;
 		Assert.True(Game.Until(() => CameraFllow.CamView == "Normal", 1000));
