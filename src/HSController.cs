@@ -24,15 +24,14 @@ public class HSController : MonoBehaviour
 		isInternet = String.IsNullOrEmpty(hs_get.error);
 	}
 	
-	// Sent as ScoresBoard sends a score, so that it joins the board's online lists.
+	// The game's own upload: the board sends every saved score itself, so this one stays out of the board's lists.
 	public virtual IEnumerator postScore(string name, string score)
 	{
 		WWWForm form = new WWWForm();
-		form.AddField("action", "send");
-		form.AddField("LVL", String.Empty + ScoresBoard.ActiveLevel);
+		form.AddField("action", "upload");
 		form.AddField("NAME", name);
 		form.AddField("SCORE", score);
-		form.AddField("HASH", Md5.Md5Sum(String.Empty + ScoresBoard.ActiveLevel + name + score + SecretKey));
+		form.AddField("HASH", Md5.Md5Sum(name + score + SecretKey));
 		
 		WWW hs_post = new WWW(ServerURL, form);
 		yield return hs_post;

@@ -325,7 +325,8 @@ public class DriveTests
 			Assert.Equal("Bartholome", PlayerPrefs.GetString("LocalName1", ""));
 			Assert.Equal(("1-Bartholome", "" + score), (Game.Board(0)[0], Game.Board(1)[0]));
 			Game.Run("click BtnListType 2");
-			Assert.Equal(2, Game.Board(0).Count(name => name.EndsWith("-Bartholome")));
+			Assert.Equal(1, Game.Board(0).Count(name => name.EndsWith("-Bartholome")));
+			Assert.Equal(("Bartholome", score), Assert.Single(ScoreServer.Uploads));
 		}
 	}
 

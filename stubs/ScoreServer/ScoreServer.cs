@@ -1,6 +1,6 @@
-// A stand-in for Deal For Speed's online server, kept in memory: the high-score board's scores, device
-// registrations and the promo ad feed. It listens on this machine only and answers for any host, as a proxy
-// does, so the game reaches it with http_proxy=http://127.0.0.1:PORT.
+// A stand-in for Deal For Speed's online server, kept in memory: the high-score board's scores, the game's own
+// score uploads, device registrations and the promo ad feed. It listens on this machine only and answers for any
+// host, as a proxy does, so the game reaches it with http_proxy=http://127.0.0.1:PORT.
 // Usage: ScoreServer PORT [SECRET_KEY]   (the key that the score hashes are checked with; the game's by default)
 using System;
 using System.Collections.Generic;
@@ -16,6 +16,7 @@ public static class ScoreServer
 {
 	static readonly byte[] BlankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAAAAAA6fptVAAAACklEQVR4nGP4DwABAQEAsTj2FAAAAABJRU5ErkJggg==");
 	public static int Devices;
+	public static List<(string name, int score)> Uploads = new List<(string name, int score)>();
 
 	public static void Main(string[] args)
 	{
@@ -26,12 +27,13 @@ public static class ScoreServer
 	{
 		var scores = new List<(string level, string name, int score, DateTime time)>();
 		Devices = 0;
+		Uploads.Clear();
 		WebApplicationBuilder builder = WebApplication.CreateBuilder();
 		builder.Logging.ClearProviders();
 		WebApplication app = builder.Build();
 		app.Urls.Add("http://127.0.0.1:" + port);
 		app.MapGet("/", () => "OK");
-		// ScoresBoard.SyncScoresIn's protocol; HSController's scores and device registrations come the same way.
+		// ScoresBoard.SyncScoresIn's protocol; HSController's uploads (no LVL) and device registrations come the same way.
 		app.MapPost("/", async (HttpRequest request) =>
 		{
 			IFormCollection form = await request.ReadFormAsync();
@@ -40,8 +42,13 @@ public static class ScoreServer
 				if (form["action"] == "device")
 					return Results.Text("OK " + ++Devices);
 				string level = form["LVL"], name = form["NAME"], score = form["SCORE"];
-				if (form["action"] != "send" || form["HASH"] != Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(level + name + score + secretKey))))
+				if (form["action"] != "send" && form["action"] != "upload" || form["HASH"] != Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(level + name + score + secretKey))))
 					return Results.StatusCode(403);
+				if (form["action"] == "upload")
+				{
+					Uploads.Add((name, int.Parse(score)));
+					return Results.Text("OK");
+				}
 				if (name != "")
 					scores.Add((level, name, int.Parse(score), DateTime.UtcNow));
 				StringBuilder lists = new StringBuilder();
