@@ -338,7 +338,7 @@ using Boo.Lang.Runtime;
 				TopraxL.enableEmission = ol == false;
 				TopraxR.enableEmission = ol == false;
 				if (((CarTarget.transform.position.x > 2) 
-							|| CarTarget.transform.position.x < -2.5f))
+							|| CarTarget.transform.position.x < -2))
 				{
 					if ((LastTopraxTime + 1 < Time.time))
 					{
@@ -390,10 +390,10 @@ using Boo.Lang.Runtime;
 					if ((CarBody.transform.position.x < CarTarget.transform.position.x))
 					{
 						float ba;
-						ba = ( CarRotation.transform.position.x + ( 6 * Time.deltaTime ) );
-						Vector3 local15 = (CarRotation.transform.position);
+						ba = ( CarBody.transform.position.x + ( 6 * Time.deltaTime ) );
+						Vector3 local15 = (CarBody.transform.position);
 						local15.x = ba;
-						CarRotation.transform.position = local15;
+						CarBody.transform.position = local15;
 						if ((CarBody.transform.position.x >= CarTarget.transform.position.x))
 						{
 							float bb;
