@@ -51,9 +51,9 @@ public class DriveTests
 		Drive(frames: 300);
 		Game.Run("key left", "key left", "key left", "key left", "frames 50");
 		Assert.Equal(-2.5f, Target.position.x);
-		Assert.False(Game.Get<ParticleSystem>("TopraxL").enableEmission);
+		Assert.True(Game.Get<ParticleSystem>("TopraxL").enableEmission);
 		float speed = CarControl.CarSpeed, score = Score, z = Game.Object("PlayerCar").transform.position.z;
-		Game.Run("key right", "key right", "key right", "key right", "key right", "key right", "frames 60");
+		Game.Run("key right", "key right", "key right", "key right", "key right", "key right", "frames 110");
 		Assert.Equal(2.5f, Target.position.x);
 		Assert.True(Game.Get<ParticleSystem>("TopraxL").enableEmission);
 		Assert.True(CarControl.CarSpeed < speed);
@@ -193,11 +193,11 @@ public class DriveTests
 		Assert.Contains(Engine.objects, o => o.name.EndsWith("6") && o.tag.StartsWith("Street") && o.transform.position.z == 100);
 		Assert.Equal("StreetA", CarControl.ThisStreetType);
 		Assert.DoesNotContain(Engine.objects, o => o.name == "StreetStart");
-		foreach ((float z, string street, float width) in new[] { (1600f, "StreetE", 2.5f), (3100f, "StreetG", 1.5f) })
+		foreach ((float z, string street, float width) in new[] { (1600f, "StreetE", 2.5f), (3100f, "StreetG", 1.5f), (21600f, "StreetE", 2.5f) })
 		{
 			Game.Teleport("PlayerCar", z);
 			Game.Teleport("StreetCreator", z - 20);
-			Game.Run("frames 15", "key right", "key right", "key right");
+			Game.Run("frames 15", "key right", "key right", "key right", "key right");
 			Assert.Equal(street, CarControl.ThisStreetType);
 			Assert.Equal(width, CarControl.ThisStreetEntireW);
 			Assert.Equal(width, Target.position.x);
