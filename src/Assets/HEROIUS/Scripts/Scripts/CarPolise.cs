@@ -56,10 +56,10 @@ public class CarPolise : MonoBehaviour  {
 					PolicZSpeed=PolicZSpeed+(Time.deltaTime*Random.Range(CarControl.CarSpeed*5,CarControl.CarSpeed*15));
 				else if(transform.position.z<CarPos.transform.position.z-3)
 					PolicZSpeed=PolicZSpeed+(Time.deltaTime*Random.Range(CarControl.CarSpeed*3,CarControl.CarSpeed*10));
-				else if(transform.position.z>CarPos.transform.position.z-2.5)
-					PolicZSpeed=PolicZSpeed-(Time.deltaTime*Random.Range(CarControl.CarSpeed*2,CarControl.CarSpeed*4));
 				else if(transform.position.z>CarPos.transform.position.z)
 					PolicZSpeed=PolicZSpeed-(Time.deltaTime*Random.Range(CarControl.CarSpeed*5,CarControl.CarSpeed*8));
+				else if(transform.position.z>CarPos.transform.position.z-2.5)
+					PolicZSpeed=PolicZSpeed-(Time.deltaTime*Random.Range(CarControl.CarSpeed*2,CarControl.CarSpeed*4));
 				else
 					PolicZSpeed=PolicZSpeed+(Time.deltaTime*50);
 				
