@@ -197,7 +197,7 @@ using Boo.Lang.Runtime;
 					isFirstTank = false;
 					LevelMenu.SlowMotionZ = tankPos.z - 12;
 				}
-				if(UnityEngine.Random.Range(0, 5) == 0 && IsPU_Speed_Enabled)
+				if(UnityEngine.Random.Range(0, 5) == 0)
 				{
 					powerUpPos = tankPos;
 					if(!(powerUpPos.x >= 0))
