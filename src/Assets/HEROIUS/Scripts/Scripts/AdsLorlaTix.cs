@@ -100,6 +100,8 @@ public class AdsLorlaTix : MonoBehaviour  {
 		}else{	
 			WWW www = new WWW(url);
 			yield return www;
+			if (!String.IsNullOrEmpty(www.error))
+				yield break;
 			
 			go.renderer.material.mainTexture = new Texture2D(512, 512, TextureFormat.DXT1, false);
 			www.LoadImageIntoTexture (go.renderer.material.mainTexture as Texture2D);
