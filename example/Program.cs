@@ -33,7 +33,9 @@ public static class Program
 		switch (words[0])
 		{
 			case "frames":
-				for (int i = int.Parse(rest); i > 0 && Engine.running; i--)
+				if (!int.TryParse(rest, out int count))
+					goto default;
+				for (int i = count; i > 0 && Engine.running; i--)
 					Engine.Frame();
 				return;
 			case "key":
@@ -41,7 +43,7 @@ public static class Program
 				break;
 			case "click":
 				string[] target = rest.Split(' ');
-				GameObject thing = Engine.objects.Where(o => o.name == target[0] && o.activeInHierarchy).ElementAtOrDefault(target.Length > 1 ? int.Parse(target[1]) - 1 : 0);
+				GameObject thing = Engine.objects.Where(o => o.name == target[0] && o.activeInHierarchy).ElementAtOrDefault(target.Length > 1 ? (int.TryParse(target[1], out int nth) ? nth - 1 : -1) : 0);
 				if (thing == null)
 				{
 					Console.WriteLine("no " + rest + " on the screen");
