@@ -55,6 +55,9 @@ public partial class StreetCreator : MonoBehaviour {
 			transform.position=pos;
 			CarLoopPos=(int)(Car.transform.position.z);
 			while((CarLoopPos>4000)) CarLoopPos-=4000;
+			if((CarLoopPos>4000)) CarLoopPos-=4000;
+			if((CarLoopPos>4000)) CarLoopPos-=4000;
+			if((CarLoopPos>4000)) CarLoopPos-=4000;
 			if((transform.position.z>HelicopterCreationPos)) {
 				((Helicopter)Helicopter1.gameObject.GetComponent(typeof(Helicopter))).StartHelicopter(HelicopterRockets);
 				HelicopterRockets++;
