@@ -39,6 +39,7 @@ public class DriveTests
 		Assert.Equal(2.5f, Target.position.x);
 		Game.Run("touch left", "frames 20");
 		Assert.Equal(1.5f, Body.position.x, 4);
+		Assert.Equal(0.5f, Game.Object("CarRotation").transform.position.x);
 		float score = Score;
 		Game.Run("frames 50");
 		Assert.InRange(Score - score, 39, 41);
