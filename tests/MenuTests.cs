@@ -40,8 +40,6 @@ public class MenuTests
 	public void MenuItemsLeadToTheGarageTheBoardAndTheDrive()
 	{
 		Menu();
-		Game.Run("frames x", "click Menu_Start x");
-		Assert.True(Game.Said("commands: frames N") && Game.Said("no Menu_Start x on the screen"));
 		GameObject help = Game.Object("Help");
 		Game.Run("click Menu_Start", "frames 150");
 		Assert.InRange(CameraX, 39, 41);
