@@ -54,10 +54,10 @@ public partial class StreetCreator : MonoBehaviour {
 			pos.z+=20;
 			transform.position=pos;
 			CarLoopPos=(int)(Car.transform.position.z);
+			if((CarLoopPos>4000)) CarLoopPos-=4000;
+			if((CarLoopPos>4000)) CarLoopPos-=4000;
+			if((CarLoopPos>4000)) CarLoopPos-=4000;
 			while((CarLoopPos>4000)) CarLoopPos-=4000;
-			if((CarLoopPos>4000)) CarLoopPos-=4000;
-			if((CarLoopPos>4000)) CarLoopPos-=4000;
-			if((CarLoopPos>4000)) CarLoopPos-=4000;
 			if((transform.position.z>HelicopterCreationPos)) {
 				((Helicopter)Helicopter1.gameObject.GetComponent(typeof(Helicopter))).StartHelicopter(HelicopterRockets);
 				HelicopterRockets++;
