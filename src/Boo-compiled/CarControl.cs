@@ -133,7 +133,6 @@ using Boo.Lang.Runtime;
 			
 			public virtual void Update()
 			{
-				bool ol = true;
 				FrameDrop ++;
 				if ((FrameDrop > 6))
 				{
@@ -147,32 +146,16 @@ using Boo.Lang.Runtime;
 				if (((PlayerGun.transform.localPosition.z > 0.1772492f) 
 							&& GunAmmo == 0))
 				{
-					float ak;
-					ak = (PlayerGun.transform.localPosition.z - 0.02f);
-					Vector3 local = (PlayerGun.transform.localPosition);
-					local.z = ak;
-					PlayerGun.transform.localPosition = local;
-					float al;
-					al = (PlayerGun.transform.localPosition.y - 0.02f);
-					Vector3 local1 = (PlayerGun.transform.localPosition);
-					local1.y = al;
-					PlayerGun.transform.localPosition = local1;
+					PlayerGun.transform.localPosition = PlayerGun.transform.localPosition with { z = PlayerGun.transform.localPosition.z - 0.02f };
+					PlayerGun.transform.localPosition = PlayerGun.transform.localPosition with { y = PlayerGun.transform.localPosition.y - 0.02f };
 				}
 				else
 				{
 					if (((PlayerGun.transform.localPosition.z < 0.3332143f) 
 								&& GunAmmo > 0))
 					{
-						float am;
-						am = (PlayerGun.transform.localPosition.z + 0.02f);
-						Vector3 local2 = (PlayerGun.transform.localPosition);
-						local2.z = am;
-						PlayerGun.transform.localPosition = local2;
-						float an;
-						an = (PlayerGun.transform.localPosition.y + 0.02f);
-						Vector3 local3 = (PlayerGun.transform.localPosition);
-						local3.y = an;
-						PlayerGun.transform.localPosition = local3;
+						PlayerGun.transform.localPosition = PlayerGun.transform.localPosition with { z = PlayerGun.transform.localPosition.z + 0.02f };
+						PlayerGun.transform.localPosition = PlayerGun.transform.localPosition with { y = PlayerGun.transform.localPosition.y + 0.02f };
 					}
 				}
 				
@@ -194,17 +177,9 @@ using Boo.Lang.Runtime;
 					}
 				}
 				
-				( ( AudioSource ) ( CarBody.GetComponent ( typeof(AudioSource) ) ) ).audio.pitch = ( 0.5f + ( CarSpeed / 50 ) );
-				float ao;
-				ao = (transform.position.z + ( CarSpeed * Time.deltaTime ));
-				Vector3 local4 = (transform.position);
-				local4.z = ao;
-				transform.position = local4;
-				float ap;
-				ap = (CarBody.transform.position.y + ( CarJumpSpeed * Time.deltaTime ));
-				Vector3 local5 = (CarBody.transform.position);
-				local5.y = ap;
-				CarBody.transform.position = local5;
+				((AudioSource) CarBody.GetComponent(typeof(AudioSource))).audio.pitch = ( 0.5f + ( CarSpeed / 50 ) );
+				transform.position = transform.position with { z = transform.position.z + ( CarSpeed * Time.deltaTime ) };
+				CarBody.transform.position = CarBody.transform.position with { y = CarBody.transform.position.y + ( CarJumpSpeed * Time.deltaTime ) };
 				if ((CarBody.transform.position.y > 0.1568688f))
 				{
 					CarJumpSpeed -= ( Time.deltaTime * 30 );
@@ -213,11 +188,7 @@ using Boo.Lang.Runtime;
 				if ((CarBody.transform.position.y < 0.1568688f))
 				{
 					CarJumpSpeed = 0;
-					float aq;
-					aq = 0.1568688f;
-					Vector3 local6 = (CarBody.transform.position);
-					local6.y = aq;
-					CarBody.transform.position = local6;
+					CarBody.transform.position = CarBody.transform.position with { y = 0.1568688f };
 				}
 				
 				if ((CarSpeed < 5))
@@ -259,16 +230,12 @@ using Boo.Lang.Runtime;
 						
 					}
 					
-					if ((isLeftFingerDown == ol))
+					if (isLeftFingerDown)
 					{
 						if ((isLeftFinger == false))
 						{
 							isLeftFinger = true;
-							float ar;
-							ar = (CarTarget.transform.position.x - 1);
-							Vector3 local7 = (CarTarget.transform.position);
-							local7.x = ar;
-							CarTarget.transform.position = local7;
+							CarTarget.transform.position = CarTarget.transform.position with { x = CarTarget.transform.position.x - 1 };
 							LayiLastDir = "Left";
 						}
 					}
@@ -277,16 +244,12 @@ using Boo.Lang.Runtime;
 						isLeftFinger = false;
 					}
 					
-					if ((isRightFingerDown == ol))
+					if (isRightFingerDown)
 					{
 						if ((isRightFinger == false))
 						{
 							isRightFinger = true;
-							float at;
-							at = (CarTarget.transform.position.x + 1);
-							Vector3 local8 = (CarTarget.transform.position);
-							local8.x = at;
-							CarTarget.transform.position = local8;
+							CarTarget.transform.position = CarTarget.transform.position with { x = CarTarget.transform.position.x + 1 };
 							LayiLastDir = "Right";
 						}
 					}
@@ -295,23 +258,15 @@ using Boo.Lang.Runtime;
 						isRightFinger = false;
 					}
 					
-					if ((Input.GetKeyDown("left") == ol))
+					if (Input.GetKeyDown("left"))
 					{
-						float au;
-						au = (CarTarget.transform.position.x - 1);
-						Vector3 local9 = (CarTarget.transform.position);
-						local9.x = au;
-						CarTarget.transform.position = local9;
+						CarTarget.transform.position = CarTarget.transform.position with { x = CarTarget.transform.position.x - 1 };
 						LayiLastDir = "Left";
 					}
 					
-					if ((Input.GetKeyDown("right") == ol))
+					if (Input.GetKeyDown("right"))
 					{
-						float av;
-						av = (CarTarget.transform.position.x + 1);
-						Vector3 local10 = (CarTarget.transform.position);
-						local10.x = av;
-						CarTarget.transform.position = local10;
+						CarTarget.transform.position = CarTarget.transform.position with { x = CarTarget.transform.position.x + 1 };
 						LayiLastDir = "Right";
 					}
 					
@@ -319,24 +274,16 @@ using Boo.Lang.Runtime;
 				
 				if ((CarTarget.transform.position.x < ( 0 - ThisStreetEntireW )))
 				{
-					float aw;
-					aw = ( 0 - ThisStreetEntireW );
-					Vector3 local11 = (CarTarget.transform.position);
-					local11.x = aw;
-					CarTarget.transform.position = local11;
+					CarTarget.transform.position = CarTarget.transform.position with { x = 0 - ThisStreetEntireW };
 				}
 				
 				if ((CarTarget.transform.position.x > ThisStreetEntireW))
 				{
-					float ax;
-					ax = ThisStreetEntireW;
-					Vector3 local12 = (CarTarget.transform.position);
-					local12.x = ax;
-					CarTarget.transform.position = local12;
+					CarTarget.transform.position = CarTarget.transform.position with { x = ThisStreetEntireW };
 				}
 				
-				TopraxL.enableEmission = ol == false;
-				TopraxR.enableEmission = ol == false;
+				TopraxL.enableEmission = false;
+				TopraxR.enableEmission = false;
 				if (((CarTarget.transform.position.x > 2) 
 							|| CarTarget.transform.position.x < -2))
 				{
@@ -352,8 +299,8 @@ using Boo.Lang.Runtime;
 					}
 					else
 					{
-						TopraxL.enableEmission = ol;
-						TopraxR.enableEmission = ol;
+						TopraxL.enableEmission = true;
+						TopraxR.enableEmission = true;
 						if ((CarSpeed > 20))
 						{
 							CarSpeed -= ( ( CarSpeed * Time.deltaTime ) / 2 );
@@ -369,18 +316,10 @@ using Boo.Lang.Runtime;
 				
 				if ((CarBody.transform.position.x > CarTarget.transform.position.x))
 				{
-					float ay;
-					ay = ( CarBody.transform.position.x - ( 6 * Time.deltaTime ) );
-					Vector3 local13 = (CarBody.transform.position);
-					local13.x = ay;
-					CarBody.transform.position = local13;
+					CarBody.transform.position = CarBody.transform.position with { x = CarBody.transform.position.x - ( 6 * Time.deltaTime ) };
 					if ((CarBody.transform.position.x <= CarTarget.transform.position.x))
 					{
-						float az;
-						az = CarTarget.transform.position.x;
-						Vector3 local14 = (CarBody.transform.position);
-						local14.x = az;
-						CarBody.transform.position = local14;
+						CarBody.transform.position = CarBody.transform.position with { x = CarTarget.transform.position.x };
 					}
 					
 					CarBody.transform.Rotate(0, 0, ( -380 * MyDeltaTime ));
@@ -389,18 +328,10 @@ using Boo.Lang.Runtime;
 				{
 					if ((CarBody.transform.position.x < CarTarget.transform.position.x))
 					{
-						float ba;
-						ba = ( CarBody.transform.position.x + ( 6 * Time.deltaTime ) );
-						Vector3 local15 = (CarBody.transform.position);
-						local15.x = ba;
-						CarBody.transform.position = local15;
+						CarBody.transform.position = CarBody.transform.position with { x = CarBody.transform.position.x + ( 6 * Time.deltaTime ) };
 						if ((CarBody.transform.position.x >= CarTarget.transform.position.x))
 						{
-							float bb;
-							bb = CarTarget.transform.position.x;
-							Vector3 local16 = (CarBody.transform.position);
-							local16.x = bb;
-							CarBody.transform.position = local16;
+							CarBody.transform.position = CarBody.transform.position with { x = CarTarget.transform.position.x };
 						}
 						
 						CarBody.transform.Rotate(0, 0, ( 380 * MyDeltaTime ));
@@ -416,15 +347,15 @@ using Boo.Lang.Runtime;
 				CarBody.transform.Rotate(0, 0, ( ( 0 - ( RotateTmp * MyDeltaTime ) ) * 20 ));
 				RayPos = CarBody.transform.position;
 				RayPos.z -= 1.8f;
-				if ((Physics.Raycast(RayPos, new Vector3(0, 0, 1), out hit, 2.4f, Mask_AllCars) == ol))
+				if (Physics.Raycast(RayPos, new Vector3(0, 0, 1), out hit, 2.4f, Mask_AllCars))
 				{
 					if ((hit.collider.tag == "Car"))
 					{
 						NewScore(-60);
 						GUI_Life.Life --;
-						((CarTasadof) ((GameObject) hit.collider.gameObject).GetComponent(typeof(CarTasadof))).hit();
-						if (( ((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))) as AudioSource ).audio.isPlaying==false)  {
-							( ((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))) as AudioSource ).audio.Play();
+						((CarTasadof) hit.collider.gameObject.GetComponent(typeof(CarTasadof))).hit();
+						if (((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))).audio.isPlaying==false)  {
+							((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))).audio.Play();
 						}
 						
 						StartCoroutine(Tasadof());
@@ -435,9 +366,9 @@ using Boo.Lang.Runtime;
 						{
 							NewScore(-60);
 							GUI_Life.Life --;
-							((CarPoliseFixed) ((GameObject) hit.collider.gameObject).GetComponent(typeof(CarPoliseFixed))).hit();
-							if (( ((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))) as AudioSource ).audio.isPlaying==false)  {
-								( ((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))) as AudioSource ).audio.Play();
+							((CarPoliseFixed) hit.collider.gameObject.GetComponent(typeof(CarPoliseFixed))).hit();
+							if (((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))).audio.isPlaying==false)  {
+								((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))).audio.Play();
 							}
 							
 							StartCoroutine(Tasadof());
@@ -446,25 +377,25 @@ using Boo.Lang.Runtime;
 						{
 							if ((hit.collider.tag == "PU_Turbo"))
 							{
-								( ((AudioSource) FrontWhell.GetComponent(typeof(AudioSource))) as AudioSource ).audio.Play();
+								((AudioSource) FrontWhell.GetComponent(typeof(AudioSource))).audio.Play();
 								NewScore(200);
-								StartCoroutine(( ((PickUp_Speed) hit.collider.gameObject.GetComponent(typeof(PickUp_Speed))) as PickUp_Speed ).Pick());
+								StartCoroutine(((PickUp_Speed) hit.collider.gameObject.GetComponent(typeof(PickUp_Speed))).Pick());
 							}
 							else
 							{
 								if ((hit.collider.tag == "PU_Repair"))
 								{
-									( ((AudioSource) FrontWhell.GetComponent(typeof(AudioSource))) as AudioSource ).audio.Play();
+									((AudioSource) FrontWhell.GetComponent(typeof(AudioSource))).audio.Play();
 									NewScore(50);
-									((PickUp_Repair) ((GameObject) hit.collider.gameObject).GetComponent(typeof(PickUp_Repair))).Pick();
+									((PickUp_Repair) hit.collider.gameObject.GetComponent(typeof(PickUp_Repair))).Pick();
 								}
 								else
 								{
 									if ((hit.collider.tag == "PU_Shield"))
 									{
-										( ((AudioSource) FrontWhell.GetComponent(typeof(AudioSource))) as AudioSource ).audio.Play();
+										((AudioSource) FrontWhell.GetComponent(typeof(AudioSource))).audio.Play();
 										NewScore(50);
-										((PickUp_Shield) ((GameObject) hit.collider.gameObject).GetComponent(typeof(PickUp_Shield))).Pick();
+										((PickUp_Shield) hit.collider.gameObject.GetComponent(typeof(PickUp_Shield))).Pick();
 									}
 									else
 									{
@@ -472,9 +403,9 @@ using Boo.Lang.Runtime;
 										{
 											NewScore(-120);
 											GUI_Life.Life --;
-											((TankFixed) ((GameObject) hit.collider.gameObject).GetComponent(typeof(TankFixed))).hit(CarBody.transform.position.x);
-											if (( ((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))) as AudioSource ).audio.isPlaying==false)  {
-												( ((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))) as AudioSource ).audio.Play();
+											((TankFixed) hit.collider.gameObject.GetComponent(typeof(TankFixed))).hit(CarBody.transform.position.x);
+											if (((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))).audio.isPlaying==false)  {
+												((AudioSource) ParticleTasadof.GetComponent(typeof(AudioSource))).audio.Play();
 											}
 											
 											StartCoroutine(Tasadof());
@@ -484,16 +415,16 @@ using Boo.Lang.Runtime;
 											if ((hit.collider.tag == "Sikka"))
 											{
 												NewScore(150);
-												( ((AudioSource) CarTarget.GetComponent(typeof(AudioSource))) as AudioSource ).audio.Play();
-												((Sikka) ((GameObject) hit.collider.gameObject).GetComponent(typeof(Sikka))).hit(CarBody.transform.position.x);
+												((AudioSource) CarTarget.GetComponent(typeof(AudioSource))).audio.Play();
+												((Sikka) hit.collider.gameObject.GetComponent(typeof(Sikka))).hit(CarBody.transform.position.x);
 											}
 											else
 											{
 												if ((hit.collider.tag == "PU_Fire"))
 												{
-													( ((AudioSource) FrontWhell.GetComponent(typeof(AudioSource))) as AudioSource ).audio.Play();
+													((AudioSource) FrontWhell.GetComponent(typeof(AudioSource))).audio.Play();
 													NewScore(50);
-													((PickUp_Fire) ((GameObject) hit.collider.gameObject).GetComponent(typeof(PickUp_Fire))).Pick();
+													((PickUp_Fire) hit.collider.gameObject.GetComponent(typeof(PickUp_Fire))).Pick();
 												}
 												
 											}
@@ -518,19 +449,19 @@ using Boo.Lang.Runtime;
 				{
 					GunRay = RayPos;
 					GunRay.z += 2.8f;
-					if ((Physics.Raycast(GunRay, new Vector3(0, 0, 1), out hit, 60, Mask_Tanks) == ol))
+					if (Physics.Raycast(GunRay, new Vector3(0, 0, 1), out hit, 60, Mask_Tanks))
 					{
 						if ((hit.collider.tag == "Tank"))
 						{
 							LastGun = Time.time;
-							((TankFixed) ((GameObject) hit.collider.gameObject).GetComponent(typeof(TankFixed))).Explode(CarBody.transform.position.x);
+							((TankFixed) hit.collider.gameObject.GetComponent(typeof(TankFixed))).Explode(CarBody.transform.position.x);
 						}
 						else
 						{
 							if ((hit.collider.tag == "PoliceFixed"))
 							{
 								LastGun = Time.time;
-								((CarPoliseFixed) ((GameObject) hit.collider.gameObject).GetComponent(typeof(CarPoliseFixed))).Explode(CarBody.transform.position.x);
+								((CarPoliseFixed) hit.collider.gameObject.GetComponent(typeof(CarPoliseFixed))).Explode(CarBody.transform.position.x);
 							}
 							
 						}
@@ -539,7 +470,7 @@ using Boo.Lang.Runtime;
 					
 				}
 				
-				if ((FrameDrop == 0 && Physics.Raycast(CarBody.transform.position, Vector3.down, out hit, 2, Mask_Grounds) == ol))
+				if (FrameDrop == 0 && Physics.Raycast(CarBody.transform.position, Vector3.down, out hit, 2, Mask_Grounds))
 				{
 					if ((hit.collider.gameObject.tag == "StreetA"))
 					{
@@ -579,7 +510,7 @@ using Boo.Lang.Runtime;
 				if ((CarSpeed < 59))
 				{
 					LCar = 0;
-					if ((Physics.Raycast(RayPos, new Vector3(-1, 0, 0), out hitL, 5, Mask_AllCars) == ol))
+					if (Physics.Raycast(RayPos, new Vector3(-1, 0, 0), out hitL, 5, Mask_AllCars))
 					{
 						if ((hitL.collider.tag == "Car" 
 									|| hitL.collider.tag == "PoliceFixed" 
@@ -591,7 +522,7 @@ using Boo.Lang.Runtime;
 					}
 					
 					RCar = 0;
-					if ((Physics.Raycast(RayPos, new Vector3(1, 0, 0), out hitR, 5, Mask_AllCars) == ol))
+					if (Physics.Raycast(RayPos, new Vector3(1, 0, 0), out hitR, 5, Mask_AllCars))
 					{
 						if ((hitR.collider.tag == "Car" 
 									|| hitR.collider.tag == "PoliceFixed" 
@@ -602,7 +533,7 @@ using Boo.Lang.Runtime;
 						
 					}
 					
-					if ((IsNewCar == ol) 
+					if (IsNewCar 
 								&& (((LayiLastDir == "Left" 
 								&& LayiOldDir != "Left" 
 								&& RCar > 0 
@@ -619,20 +550,12 @@ using Boo.Lang.Runtime;
 						TMP = ( ( LayiNum * 30 ) - 10 );
 						Score.Set(Score.Get() + TMP);
 						GUI_LayiScore.text = RuntimeServices.op_Addition(" ", TMP);
-						float bc;
-						bc = 0.3f;
-						Vector3 local17 = (GUI_LayiScore.transform.position);
-						local17.y = bc;
-						GUI_LayiScore.transform.position = local17;
-						float bd;
-						bd = ( CarBody.transform.position.x + 0.1f );
-						Vector3 local18 = (GUI_LayiScore.transform.position);
-						local18.x = bd;
-						GUI_LayiScore.transform.position = local18;
-						GUI_LayiScore.renderer.enabled = ol;
-						( ((AudioSource) BackWhell.GetComponent(typeof(AudioSource))) as AudioSource ).audio.volume = ( 0.2f + ( LayiNum * 0.1f ) );
-						( ((AudioSource) BackWhell.GetComponent(typeof(AudioSource))) as AudioSource ).audio.pitch = ( 0.4f + ( LayiNum * 0.3f ) );
-						( ((AudioSource) BackWhell.GetComponent(typeof(AudioSource))) as AudioSource ).audio.Play();
+						GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { y = 0.3f };
+						GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { x = CarBody.transform.position.x + 0.1f };
+						GUI_LayiScore.renderer.enabled = true;
+						((AudioSource) BackWhell.GetComponent(typeof(AudioSource))).audio.volume = ( 0.2f + ( LayiNum * 0.1f ) );
+						((AudioSource) BackWhell.GetComponent(typeof(AudioSource))).audio.pitch = ( 0.4f + ( LayiNum * 0.3f ) );
+						((AudioSource) BackWhell.GetComponent(typeof(AudioSource))).audio.Play();
 					}
 					else
 					{
@@ -642,7 +565,7 @@ using Boo.Lang.Runtime;
 						}
 						else
 						{
-							if ((IsNewCar == ol))
+							if (IsNewCar)
 							{
 								IsNewCar = false;
 								LayiNum = 0;
@@ -656,46 +579,22 @@ using Boo.Lang.Runtime;
 					
 				}
 				
-				float be;
-				be = ( GUI_LayiScore.transform.position.y + ( Time.deltaTime * 1.5f ) );
-				Vector3 local19 = (GUI_LayiScore.transform.position);
-				local19.y = be;
-				GUI_LayiScore.transform.position = local19;
-				float bf;
-				bf = ( CarBody.transform.position.z - 0.5f );
-				Vector3 local20 = (GUI_LayiScore.transform.position);
-				local20.z = bf;
-				GUI_LayiScore.transform.position = local20;
+				GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { y = GUI_LayiScore.transform.position.y + ( Time.deltaTime * 1.5f ) };
+				GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { z = CarBody.transform.position.z - 0.5f };
 				if ((GUI_LayiScore.transform.position.y > 1))
 				{
 					GUI_LayiScore.renderer.enabled = false;
 				}
 				
-				float bg;
-				bg = ( GUI_ZScore.transform.position.y + ( Time.deltaTime * 1.2f ) );
-				Vector3 local21 = (GUI_ZScore.transform.position);
-				local21.y = bg;
-				GUI_ZScore.transform.position = local21;
-				float bh;
-				bh = ( CarBody.transform.position.z - 0.5f );
-				Vector3 local22 = (GUI_ZScore.transform.position);
-				local22.z = bh;
-				GUI_ZScore.transform.position = local22;
+				GUI_ZScore.transform.position = GUI_ZScore.transform.position with { y = GUI_ZScore.transform.position.y + ( Time.deltaTime * 1.2f ) };
+				GUI_ZScore.transform.position = GUI_ZScore.transform.position with { z = CarBody.transform.position.z - 0.5f };
 				if ((GUI_ZScore.transform.position.y > 0.8f))
 				{
 					GUI_ZScore.renderer.enabled = false;
 				}
 				
-				float bi;
-				bi = ( GUI_ZScore2.transform.position.y + ( Time.deltaTime * 1.2f ) );
-				Vector3 local23 = (GUI_ZScore2.transform.position);
-				local23.y = bi;
-				GUI_ZScore2.transform.position = local23;
-				float bj;
-				bj = ( CarBody.transform.position.z - 0.5f );
-				Vector3 local24 = (GUI_ZScore2.transform.position);
-				local24.z = bj;
-				GUI_ZScore2.transform.position = local24;
+				GUI_ZScore2.transform.position = GUI_ZScore2.transform.position with { y = GUI_ZScore2.transform.position.y + ( Time.deltaTime * 1.2f ) };
+				GUI_ZScore2.transform.position = GUI_ZScore2.transform.position with { z = CarBody.transform.position.z - 0.5f };
 				if ((GUI_ZScore2.transform.position.y > 0.8f))
 				{
 					GUI_ZScore2.renderer.enabled = false;
@@ -743,49 +642,32 @@ using Boo.Lang.Runtime;
 			
 			public virtual void NewScore(Int32 Amount)
 			{
-				bool eu = true;
 				Score.Set(Score.Get() + Amount);
-				if ((GUI_ZScoreIndex == eu))
+				if (GUI_ZScoreIndex)
 				{
 					GUI_ZScoreIndex = false;
 					GUI_ZScore.text = RuntimeServices.op_Addition(" ", Amount);
-					float bk;
-					bk = 0.3f;
-					Vector3 local25 = (GUI_ZScore.transform.position);
-					local25.y = bk;
-					GUI_ZScore.transform.position = local25;
-					float bl;
-					bl = ( CarBody.transform.position.x - 0.1f );
-					Vector3 local26 = (GUI_ZScore.transform.position);
-					local26.x = bl;
-					GUI_ZScore.transform.position = local26;
+					GUI_ZScore.transform.position = GUI_ZScore.transform.position with { y = 0.3f };
+					GUI_ZScore.transform.position = GUI_ZScore.transform.position with { x = CarBody.transform.position.x - 0.1f };
 					if ((Amount > 0))
 					{
 						GUI_ZScore.characterSize = ( ( Amount + 150 ) * 0.0004f );
 					}
 					
-					GUI_ZScore.renderer.enabled = eu;
+					GUI_ZScore.renderer.enabled = true;
 				}
 				else
 				{
-					GUI_ZScoreIndex = eu;
+					GUI_ZScoreIndex = true;
 					GUI_ZScore2.text = RuntimeServices.op_Addition(" ", Amount);
-					float bm;
-					bm = 0.3f;
-					Vector3 local27 = (GUI_ZScore2.transform.position);
-					local27.y = bm;
-					GUI_ZScore2.transform.position = local27;
-					float bn;
-					bn = ( CarBody.transform.position.x - 0.1f );
-					Vector3 local28 = (GUI_ZScore2.transform.position);
-					local28.x = bn;
-					GUI_ZScore2.transform.position = local28;
+					GUI_ZScore2.transform.position = GUI_ZScore2.transform.position with { y = 0.3f };
+					GUI_ZScore2.transform.position = GUI_ZScore2.transform.position with { x = CarBody.transform.position.x - 0.1f };
 					if ((Amount > 0))
 					{
 						GUI_ZScore2.characterSize = ( ( Amount + 10 ) * 0.001f );
 					}
 					
-					GUI_ZScore2.renderer.enabled = eu;
+					GUI_ZScore2.renderer.enabled = true;
 				}
 				
 			}
