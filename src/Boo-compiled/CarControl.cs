@@ -49,7 +49,7 @@ using Boo.Lang.Runtime;
 			
 			public TextMesh GUI_Score;
 			
-			private Single TMP;
+			private Single LayiScore;
 			
 			private Single PU_ShieldScale = 0.1f;
 			
@@ -547,9 +547,9 @@ using Boo.Lang.Runtime;
 						IsNewCar = false;
 						LayiOldDir = LayiLastDir;
 						LayiLastDir = "None";
-						TMP = ( ( LayiNum * 30 ) - 10 );
-						Score.Set(Score.Get() + TMP);
-						GUI_LayiScore.text = RuntimeServices.op_Addition(" ", TMP);
+						LayiScore = ( ( LayiNum * 30 ) - 10 );
+						Score.Set(Score.Get() + LayiScore);
+						GUI_LayiScore.text = RuntimeServices.op_Addition(" ", LayiScore);
 						GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { y = 0.3f };
 						GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { x = CarBody.transform.position.x + 0.1f };
 						GUI_LayiScore.renderer.enabled = true;
