@@ -58,10 +58,6 @@ public class Helicopter : MonoBehaviour
 		RocketCount = 5;
 	}
 
-	static Helicopter()
-	{
-	}
-
 	public virtual void Start()
 	{
 		IsHeliEnabled = false;
@@ -78,8 +74,8 @@ public class Helicopter : MonoBehaviour
 		{
 			MyDeltaTime = 0.1f;
 		}
-		Bal.transform.Rotate(0f, (float)UnityEngine.Random.Range(3000, 9000) * MyDeltaTime, 0f);
-		Bal2.transform.Rotate(0f, (float)UnityEngine.Random.Range(3000, 9000) * MyDeltaTime, 0f);
+		Bal.transform.Rotate(0f, UnityEngine.Random.Range(3000, 9000) * MyDeltaTime, 0f);
+		Bal2.transform.Rotate(0f, UnityEngine.Random.Range(3000, 9000) * MyDeltaTime, 0f);
 		if (CarPos.transform.position.x > base.transform.position.x)
 		{
 			Velocity.x = Velocity.x + MyDeltaTime / 8f;
@@ -106,27 +102,12 @@ public class Helicopter : MonoBehaviour
 		{
 			VelocityZ -= UnityEngine.Time.deltaTime * 3f;
 		}
-		float z = base.transform.position.z + VelocityZ * UnityEngine.Time.deltaTime;
-		UnityEngine.Vector3 position = base.transform.position;
-		float z2;
-		UnityEngine.Vector3 position2;
-		float z3;
-		UnityEngine.Vector3 position3;
-		float y;
-		UnityEngine.Vector3 position4;
-		float z4;
-		UnityEngine.Vector3 position5;
-		position.z = (z2 = z);
-		UnityEngine.Transform transform;
-		(transform = base.transform).position = (position2 = position);
+		base.transform.position = base.transform.position with { z = base.transform.position.z + VelocityZ * UnityEngine.Time.deltaTime };
 		base.transform.position = base.transform.position + Velocity * (MyDeltaTime * 100f);
 		base.transform.Rotate(VelocityRotate * MyDeltaTime * 100f);
 		Velocity -= Velocity * (MyDeltaTime * 2f);
 		VelocityRotate -= VelocityRotate * (MyDeltaTime * 10f);
-		z = Target.transform.position.z + CarControl.CarSpeed * UnityEngine.Time.deltaTime;
-		position2 = Target.transform.position;
-		position2.z = (z3 = z);
-		Target.transform.position = (position3 = position2);
+		Target.transform.position = Target.transform.position with { z = Target.transform.position.z + CarControl.CarSpeed * UnityEngine.Time.deltaTime };
 		if (!IsRocket)
 		{
 			if (TargetLastTime + 0.3f < UnityEngine.Time.time)
@@ -136,14 +117,8 @@ public class Helicopter : MonoBehaviour
 				TargetSpeed = CarControl.CarSpeed;
 			}
 			TargetPos.z = TargetPos.z + TargetSpeed * UnityEngine.Time.deltaTime;
-			float num = Target.transform.position.x + (TargetPos.x - Target.transform.position.x) * 0.1f;
-			position3 = Target.transform.position;
-			position3.x = (y = num);
-			Target.transform.position = (position4 = position3);
-			float num2 = Target.transform.position.z + (TargetPos.z - Target.transform.position.z) * 0.1f;
-			position4 = Target.transform.position;
-			position4.z = (z4 = num2);
-			Target.transform.position = (position5 = position4);
+			Target.transform.position = Target.transform.position with { x = Target.transform.position.x + (TargetPos.x - Target.transform.position.x) * 0.1f };
+			Target.transform.position = Target.transform.position with { z = Target.transform.position.z + (TargetPos.z - Target.transform.position.z) * 0.1f };
 			Target.transform.Rotate(0f, 80f * UnityEngine.Time.deltaTime, 0f);
 		}
 		else
@@ -156,7 +131,7 @@ public class Helicopter : MonoBehaviour
 			IsRocket = true;
 			IsRocketLaunched = false;
 			RocketHeliParticle.enableEmission = true;
-			((UnityEngine.AudioSource)((UnityEngine.Component)RocketHeliParticle).GetComponent(typeof(UnityEngine.AudioSource))).audio.Play();
+			((UnityEngine.AudioSource)RocketHeliParticle.GetComponent(typeof(UnityEngine.AudioSource))).audio.Play();
 		}
 		if (RocketLastTime + 0.7f < UnityEngine.Time.time && IsRocket && !IsRocketLaunched)
 		{
@@ -187,16 +162,13 @@ public class Helicopter : MonoBehaviour
 			}
 		}
 		Rocket.transform.position = Vector3.MoveTowards(Rocket.transform.position, Target.transform.position, UnityEngine.Time.deltaTime * 30f);
-		float z5 = Rocket.transform.position.z + TargetSpeed * UnityEngine.Time.deltaTime;
-		position5 = Rocket.transform.position;
-		position5.z = (z2 = z5);
-		Rocket.transform.position = (position = position5);
+		Rocket.transform.position = Rocket.transform.position with { z = Rocket.transform.position.z + TargetSpeed * UnityEngine.Time.deltaTime };
 	}
 
 	public virtual IEnumerator Explode()
 	{
 		ExplodeParticle.enableEmission = true;
-		((UnityEngine.AudioSource)((UnityEngine.Component)ExplodeParticle).GetComponent(typeof(UnityEngine.AudioSource))).audio.Play();
+		((UnityEngine.AudioSource)ExplodeParticle.GetComponent(typeof(UnityEngine.AudioSource))).audio.Play();
 		yield return new UnityEngine.WaitForSeconds(0.001f);
 		ExplodeParticle.enableEmission = false;
 	}
@@ -205,35 +177,14 @@ public class Helicopter : MonoBehaviour
 	{
 		RocketCount = RCount;
 		IsHeliEnabled = true;
-		int num = -10;
-		UnityEngine.Vector3 position = base.transform.position;
-		float x;
-		UnityEngine.Vector3 position2;
-		float x2;
-		UnityEngine.Vector3 position3;
-		float z;
-		UnityEngine.Vector3 position4;
-		float y;
-		UnityEngine.Vector3 position5;
-		position.x = (x = num);
-		UnityEngine.Transform transform;
-		(transform = base.transform).position = (position2 = position);
-		float z2 = CarPos.transform.position.z + 9f;
-		position2 = base.transform.position;
-		position2.z = (x2 = z2);
-		base.transform.position = (position3 = position2);
+		base.transform.position = base.transform.position with { x = -10 };
+		base.transform.position = base.transform.position with { z = CarPos.transform.position.z + 9f };
 		VelocityZ = CarControl.CarSpeed;
 		CameraFllow.CamView = "Up";
 		Target.transform.position = CarPos.transform.position;
-		float z3 = Target.transform.position.z + 4f;
-		position3 = Target.transform.position;
-		position3.z = (z = z3);
-		Target.transform.position = (position4 = position3);
+		Target.transform.position = Target.transform.position with { z = Target.transform.position.z + 4f };
 		TargetPos = Target.transform.position;
-		float x4 = Target.transform.position.x - 3f;
-		position4 = Target.transform.position;
-		position4.x = (y = x4);
-		Target.transform.position = (position5 = position4);
+		Target.transform.position = Target.transform.position with { x = Target.transform.position.x - 3f };
 		TargetSpeed = CarControl.CarSpeed;
 		IsRocket = false;
 		IsRocketLaunched = false;
