@@ -15,25 +15,9 @@ public class Fallow : UnityEngine.MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		float x = Target.transform.position.x;
-		UnityEngine.Vector3 vector = base.transform.position;
-		float x2;
-		UnityEngine.Vector3 position;
-		float z;
-		UnityEngine.Vector3 position2;
-		float y;
-		UnityEngine.Vector3 position3;
-		vector.x = (x2 = x);
-		UnityEngine.Transform transform;
-		(transform = base.transform).position = (position = vector);
-		float y2 = Target.transform.position.y;
-		position = base.transform.position;
-		position.y = (z = y2);
-		base.transform.position = (position2 = position);
-		float z3 = Target.transform.position.z;
-		position2 = base.transform.position;
-		position2.z = (y = z3);
-		base.transform.position = (position3 = position2);
+		base.transform.position = base.transform.position with { x = Target.transform.position.x };
+		base.transform.position = base.transform.position with { y = Target.transform.position.y };
+		base.transform.position = base.transform.position with { z = Target.transform.position.z };
 	}
 
 	public virtual void Main()

@@ -34,31 +34,10 @@ public class GUI_Life : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		int screenWidth = UnityEngine.Screen.width;
-		UnityEngine.Rect pixelInset = ScreenFade.pixelInset;
-		int x;
-		UnityEngine.Rect position;
-		int y;
-		UnityEngine.Rect position2;
-		int x2;
-		UnityEngine.Rect position3;
-		UnityEngine.Rect position4;
-		float width;
-		pixelInset.width = (width = screenWidth);
-		UnityEngine.GUITexture screenFade;
-		(screenFade = ScreenFade).pixelInset = (position = pixelInset);
-		int screenHeight = UnityEngine.Screen.height;
-		position = ScreenFade.pixelInset;
-		position.height = (x = screenHeight);
-		ScreenFade.pixelInset = (position2 = position);
-		int x3 = 0 - UnityEngine.Screen.width / 2;
-		position2 = ScreenFade.pixelInset;
-		position2.x = (y = x3);
-		ScreenFade.pixelInset = (position3 = position2);
-		int y3 = 0 - UnityEngine.Screen.height / 2;
-		position3 = ScreenFade.pixelInset;
-		position3.y = (x2 = y3);
-		ScreenFade.pixelInset = (position4 = position3);
+		ScreenFade.pixelInset = ScreenFade.pixelInset with { width = UnityEngine.Screen.width };
+		ScreenFade.pixelInset = ScreenFade.pixelInset with { height = UnityEngine.Screen.height };
+		ScreenFade.pixelInset = ScreenFade.pixelInset with { x = 0 - UnityEngine.Screen.width / 2 };
+		ScreenFade.pixelInset = ScreenFade.pixelInset with { y = 0 - UnityEngine.Screen.height / 2 };
 		LifeMax = (float)UnityEngine.PlayerPrefs.GetInt("LifeMax", 1);
 		Life = LifeMax;
 	}
@@ -123,24 +102,10 @@ public class GUI_Life : UnityEngine.MonoBehaviour
 		{
 			LevelMenu.GameStatus = "GameOver";
 		}
-		float x = 0f - LifeMax / 2f / 10f;
-		UnityEngine.Vector3 localPosition = GUILifeFrame.transform.localPosition;
-		float x2;
-		UnityEngine.Vector3 localPosition2;
-		float y;
-		UnityEngine.Vector3 localPosition3;
-		localPosition.x = (x2 = x);
-		UnityEngine.Transform transform;
-		(transform = GUILifeFrame.transform).localPosition = (localPosition2 = localPosition);
-		transform = GUILifeFrame.transform;
-		transform.localScale = new UnityEngine.Vector3(LifeMax, 1f, 1f);
-		float x3 = 0f - LifeMax / 2f / 10f;
-		localPosition2 = GUILife.transform.localPosition;
-		localPosition2.x = (y = x3);
-		transform = GUILife.transform;
-		transform.localPosition = (localPosition3 = localPosition2);
-		transform = GUILife.transform;
-		transform.localScale = new UnityEngine.Vector3(Life, 1f, 1f);
+		GUILifeFrame.transform.localPosition = GUILifeFrame.transform.localPosition with { x = 0f - LifeMax / 2f / 10f };
+		GUILifeFrame.transform.localScale = new UnityEngine.Vector3(LifeMax, 1f, 1f);
+		GUILife.transform.localPosition = GUILife.transform.localPosition with { x = 0f - LifeMax / 2f / 10f };
+		GUILife.transform.localScale = new UnityEngine.Vector3(Life, 1f, 1f);
 		OldLife = Life;
 	}
 
