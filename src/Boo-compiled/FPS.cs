@@ -10,10 +10,6 @@ public class FPS : UnityEngine.MonoBehaviour
 
 	public UnityEngine.GameObject CarPos;
 
-	public FPS()
-	{
-	}
-
 	public virtual void Start()
 	{
 		LastTime = UnityEngine.Time.time;
@@ -26,7 +22,7 @@ public class FPS : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		((UnityEngine.GUIText)((UnityEngine.Component)this).gameObject.GetComponent(typeof(UnityEngine.GUIText))).guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)UnityEngine.Mathf.Round(CarPos.transform.position.z), "/ "), (object)(Frames * 2)), " fps");
+		((UnityEngine.GUIText)base.gameObject.GetComponent(typeof(UnityEngine.GUIText))).guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)UnityEngine.Mathf.Round(CarPos.transform.position.z), "/ "), (object)(Frames * 2)), " fps");
 		LastTime = UnityEngine.Time.time;
 		Frames = 0;
 	}

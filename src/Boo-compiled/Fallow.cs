@@ -5,10 +5,6 @@ public class Fallow : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.GameObject Target;
 
-	public Fallow()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}

@@ -28,17 +28,13 @@ public class GUI_Life : UnityEngine.MonoBehaviour
 
 	private float EmissionFader;
 
-	public GUI_Life()
-	{
-	}
-
 	public virtual void Start()
 	{
 		ScreenFade.pixelInset = ScreenFade.pixelInset with { width = UnityEngine.Screen.width };
 		ScreenFade.pixelInset = ScreenFade.pixelInset with { height = UnityEngine.Screen.height };
 		ScreenFade.pixelInset = ScreenFade.pixelInset with { x = 0 - UnityEngine.Screen.width / 2 };
 		ScreenFade.pixelInset = ScreenFade.pixelInset with { y = 0 - UnityEngine.Screen.height / 2 };
-		LifeMax = (float)UnityEngine.PlayerPrefs.GetInt("LifeMax", 1);
+		LifeMax = UnityEngine.PlayerPrefs.GetInt("LifeMax", 1);
 		Life = LifeMax;
 	}
 
@@ -76,27 +72,27 @@ public class GUI_Life : UnityEngine.MonoBehaviour
 		{
 			SmokeHalf.enableEmission = false;
 			SmokeLow.enableEmission = false;
-			((UnityEngine.AudioSource)((UnityEngine.Component)SmokeLow).GetComponent(typeof(UnityEngine.AudioSource))).audio.Stop();
+			((UnityEngine.AudioSource)SmokeLow.GetComponent(typeof(UnityEngine.AudioSource))).audio.Stop();
 		}
 		else if (Life > LifeMax / 3f * 1f)
 		{
 			SmokeHalf.enableEmission = true;
 			SmokeLow.enableEmission = false;
-			if (!((UnityEngine.AudioSource)((UnityEngine.Component)SmokeLow).GetComponent(typeof(UnityEngine.AudioSource))).audio.isPlaying)
+			if (!((UnityEngine.AudioSource)SmokeLow.GetComponent(typeof(UnityEngine.AudioSource))).audio.isPlaying)
 			{
-				((UnityEngine.AudioSource)((UnityEngine.Component)SmokeLow).GetComponent(typeof(UnityEngine.AudioSource))).audio.Play();
+				((UnityEngine.AudioSource)SmokeLow.GetComponent(typeof(UnityEngine.AudioSource))).audio.Play();
 			}
-			((UnityEngine.AudioSource)((UnityEngine.Component)SmokeLow).GetComponent(typeof(UnityEngine.AudioSource))).audio.volume = 0.3f;
+			((UnityEngine.AudioSource)SmokeLow.GetComponent(typeof(UnityEngine.AudioSource))).audio.volume = 0.3f;
 		}
 		else if (Life > 0f)
 		{
 			SmokeHalf.enableEmission = true;
 			SmokeLow.enableEmission = true;
-			if (!((UnityEngine.AudioSource)((UnityEngine.Component)SmokeLow).GetComponent(typeof(UnityEngine.AudioSource))).audio.isPlaying)
+			if (!((UnityEngine.AudioSource)SmokeLow.GetComponent(typeof(UnityEngine.AudioSource))).audio.isPlaying)
 			{
-				((UnityEngine.AudioSource)((UnityEngine.Component)SmokeLow).GetComponent(typeof(UnityEngine.AudioSource))).audio.Play();
+				((UnityEngine.AudioSource)SmokeLow.GetComponent(typeof(UnityEngine.AudioSource))).audio.Play();
 			}
-			((UnityEngine.AudioSource)((UnityEngine.Component)SmokeLow).GetComponent(typeof(UnityEngine.AudioSource))).audio.volume = 0.6f;
+			((UnityEngine.AudioSource)SmokeLow.GetComponent(typeof(UnityEngine.AudioSource))).audio.volume = 0.6f;
 		}
 		else
 		{

@@ -5,10 +5,6 @@ public class Incativator : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.GameObject PlayerCar;
 
-	public Incativator()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}
@@ -17,7 +13,7 @@ public class Incativator : UnityEngine.MonoBehaviour
 	{
 		if (base.transform.position.z + 15f < PlayerCar.transform.position.z)
 		{
-			((UnityEngine.Component)this).active = false;
+			base.active = false;
 		}
 	}
 

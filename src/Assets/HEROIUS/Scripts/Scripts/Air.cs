@@ -10,6 +10,6 @@ public class Air : MonoBehaviour  {
 	// Update is called once per frame
 	public virtual void Update () {
 		ParticleSystem component =(ParticleSystem)GetComponent(typeof(ParticleSystem));
-		component.particleSystem.startColor=new Color((float)1,(float)1, (float)1,((float)(CarControl.CarSpeed/((float)120)))-((float)0.2));
+		component.particleSystem.startColor=new Color(1, 1, 1, CarControl.CarSpeed/120f-0.2f);
 	}
 }
