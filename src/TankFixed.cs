@@ -60,7 +60,7 @@ public class TankFixed : MonoBehaviour
 			if (isInFire)
 			{
 				PlayerMuzzle.transform.localScale = PlayerMuzzle.transform.localScale + PlayerMuzzle.transform.localScale * (Time.deltaTime * 10f);
-				if (!(Time.time - MuzzleRate <= MuzzleLast))
+				if (Time.time - MuzzleRate > MuzzleLast)
 				{
 					MuzzleLast = Time.time;
 					PlayerMuzzleShot();
@@ -73,12 +73,12 @@ public class TankFixed : MonoBehaviour
 	{
 		if (IsCollidable)
 		{
-			float num = 0.3f;
-			if (!(transform.position.x >= playerX))
+			float side = 0.3f;
+			if (transform.position.x < playerX)
 			{
-				num = -0.3f;
+				side = -0.3f;
 			}
-			TasadofMovement = new Vector3(UnityEngine.Random.Range(CarControl.CarSpeed / 4, CarControl.CarSpeed / 2) * num, 0f, CarControl.CarSpeed * 0.8f);
+			TasadofMovement = new Vector3(UnityEngine.Random.Range(CarControl.CarSpeed / 4, CarControl.CarSpeed / 2) * side, 0f, CarControl.CarSpeed * 0.8f);
 			CarControl.CarSpeed *= 0.6f;
 			IsCollidable = false;
 			collider.enabled = false;
@@ -99,15 +99,9 @@ public class TankFixed : MonoBehaviour
 
 	public void ResetCar(float XXX, float ZZZ)
 	{
-		Vector3 vector = transform.position;
-		vector.x = XXX;
-		transform.position = vector;
-		Vector3 vector3 = transform.position;
-		vector3.y = 0.08f;
-		transform.position = vector3;
-		Vector3 vector5 = transform.position;
-		vector5.z = ZZZ;
-		transform.position = vector5;
+		transform.position = transform.position with { x = XXX };
+		transform.position = transform.position with { y = 0.08f };
+		transform.position = transform.position with { z = ZZZ };
 		IsCollidable = true;
 		TasadofMovement = new Vector3(0f, 0f, 0f);
 		transform.eulerAngles = new Vector3(-90f, UnityEngine.Random.Range(-180, 180), 0f);
@@ -119,7 +113,7 @@ public class TankFixed : MonoBehaviour
 		MuzzleSize = UnityEngine.Random.Range(10, 15);
 		PlayerMuzzle.transform.localScale = new Vector3(MuzzleSize, MuzzleSize, MuzzleSize);
 		PlayerMuzzle.transform.eulerAngles = new Vector3(0f, 0f, UnityEngine.Random.Range(-180, 180));
-		PlayerMuzzle.SetActive(value: true);
+		PlayerMuzzle.SetActive(true);
 	}
 
 	public virtual System.Collections.IEnumerator FinalExplode()
@@ -128,16 +122,16 @@ public class TankFixed : MonoBehaviour
 		PlayerGunParticle.enableEmission = true;
 		yield return new WaitForSeconds(FireDuration - 0.05f);
 		ExplodeParticle.transform.position = transform.position;
-		Vector3 vector = ExplodeParticle.transform.position;
-		vector.y = 0.08f;
-		ExplodeParticle.transform.position = vector;
+		Vector3 explodePos = ExplodeParticle.transform.position;
+		explodePos.y = 0.08f;
+		ExplodeParticle.transform.position = explodePos;
 		ExplodeParticle.enableEmission = true;
 		((AudioSource)ExplodeParticle.GetComponent(typeof(AudioSource))).audio.Play();
 		TasadofMovement.y = -10f;
 		yield return new WaitForSeconds(0.03f);
-		Vector3 vector3 = transform.position;
-		vector3.x = 50f;
-		transform.position = vector3;
+		Vector3 pos = transform.position;
+		pos.x = 50f;
+		transform.position = pos;
 		collider.enabled = false;
 		if (isFirstExplode)
 		{
@@ -148,7 +142,7 @@ public class TankFixed : MonoBehaviour
 		ExplodeParticle.enableEmission = false;
 		isInFire = false;
 		PlayerGunParticle.enableEmission = false;
-		PlayerMuzzle.SetActive(value: false);
+		PlayerMuzzle.SetActive(false);
 		CarControl.GunAmmo--;
 		((CarControl)PlayerCar.GetComponent(typeof(CarControl))).NewScore(220);
 	}
