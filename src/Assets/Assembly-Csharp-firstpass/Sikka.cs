@@ -45,8 +45,7 @@ public class Sikka : MonoBehaviour
 	public virtual void ResetSikka(float XXX, float ZZZ)
 	{
 		transform.position = transform.position with { x = XXX };
-		float YYY = 0.2f;
-		transform.position = transform.position with { y = YYY };
+		transform.position = transform.position with { y = 0.2f };
 		transform.position = transform.position with { z = ZZZ };
 		IsCollidable = true;
 		TasadofRotate = new Vector3(0, 0, 0);

@@ -74,9 +74,8 @@ public partial class Enemy : MonoBehaviour {
 		else if((Dist<VisibleDist/3)) EnemyEnable=true;
 		if((Player.transform.position.y>transform.position.y+1.5f&&Dist<3)) {
 			Object.Instantiate(ExplosionParticle,transform.position,transform.rotation);
-			int tt=0;
 			Vector3 velocity=((Rigidbody)Player.GetComponent(typeof(Rigidbody))).rigidbody.velocity;
-			velocity.y=tt;
+			velocity.y=0;
 			((Rigidbody)Player.GetComponent(typeof(Rigidbody))).rigidbody.velocity=velocity;
 			((Rigidbody)Player.GetComponent(typeof(Rigidbody))).rigidbody.AddForce(new Vector3(0,150,0));
 			Object.Destroy(gameObject);

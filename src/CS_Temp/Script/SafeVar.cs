@@ -20,8 +20,7 @@ public class MyRandom
 	{
 		if (min <= max)
 		{
-			double MovajMovaj = (rnd.NextDouble() * (max - min) + min);
-			return (float)MovajMovaj;
+			return (float)(rnd.NextDouble() * (max - min) + min);
 		}
 		else
 		{
