@@ -70,7 +70,6 @@ using Boo.Lang.Runtime;
 
 	public virtual void Update()
 	{
-		var enabledFlag = true;
 		if(LastPos.z < transform.position.z + CreationDistanse)
 		{
 			Vector3 tankPos;
@@ -83,9 +82,7 @@ using Boo.Lang.Runtime;
 			int powerUpLane;
 			int powerUpKind;
 			int fireLane;
-			int tiltAngle;
 			Vector3 euler;
-			int fireAngle;
 			Vector3 fireEuler;
 			LastPos.z += CreationSpace;
 			if(!((LastPos.z <= SikkaBegin) || (UnityEngine.Random.Range(0, 8) != 0)))
@@ -352,7 +349,7 @@ using Boo.Lang.Runtime;
 					carPos.y = 0.12f;
 					rotation = transform.rotation;
 					euler = rotation.eulerAngles;
-					euler.x = tiltAngle = -90;
+					euler.x = -90;
 					rotation.eulerAngles = euler;
 					powerUpKind = UnityEngine.Random.Range(0, 3);
 					if(powerUpKind == 0)
@@ -409,7 +406,7 @@ using Boo.Lang.Runtime;
 					carPos.y = 0.12f;
 					rotation = transform.rotation;
 					fireEuler = rotation.eulerAngles;
-					fireEuler.x = fireAngle = -90;
+					fireEuler.x = -90;
 					rotation.eulerAngles = fireEuler;
 					GameObject.Find(RuntimeServices.op_Addition("PU_Fire", PU_FireIndex)).transform.position = carPos;
 					PU_FireIndex++;
@@ -440,7 +437,7 @@ using Boo.Lang.Runtime;
 				LevelMenu.GameStatus = "Unlock_Life";
 				UnlockTime = 0;
 			}
-			if(!((TotalScore + CarControl.Score.Get() <= 20000) || (IsPU_Repair_Enabled == enabledFlag)))
+			if(!((TotalScore + CarControl.Score.Get() <= 20000) || IsPU_Repair_Enabled))
 			{
 				GameObject.Find("Txt_Score").audio.Play();
 				IsPU_Repair_Enabled = true;
@@ -448,7 +445,7 @@ using Boo.Lang.Runtime;
 				LevelMenu.GameStatus = "Unlock_Repair";
 				UnlockTime = 0;
 			}
-			if(!((TotalScore + CarControl.Score.Get() <= 35000) || (IsPU_Speed_Enabled == enabledFlag)))
+			if(!((TotalScore + CarControl.Score.Get() <= 35000) || IsPU_Speed_Enabled))
 			{
 				GameObject.Find("Txt_Score").audio.Play();
 				IsPU_Speed_Enabled = true;
@@ -464,7 +461,7 @@ using Boo.Lang.Runtime;
 				LevelMenu.GameStatus = "Unlock_Life";
 				UnlockTime = 0;
 			}
-			if(!((TotalScore + CarControl.Score.Get() <= 120000) || (IsPU_Shield_Enabled == enabledFlag)))
+			if(!((TotalScore + CarControl.Score.Get() <= 120000) || IsPU_Shield_Enabled))
 			{
 				GameObject.Find("Txt_Score").audio.Play();
 				IsPU_Shield_Enabled = true;
@@ -472,7 +469,7 @@ using Boo.Lang.Runtime;
 				LevelMenu.GameStatus = "Unlock_Shield";
 				UnlockTime = 0;
 			}
-			if(!((TotalScore + CarControl.Score.Get() <= 280000) || (IsPU_Fire_Enabled == enabledFlag)))
+			if(!((TotalScore + CarControl.Score.Get() <= 280000) || IsPU_Fire_Enabled))
 			{
 				GameObject.Find("Txt_Score").audio.Play();
 				IsPU_Fire_Enabled = true;
@@ -502,7 +499,7 @@ using Boo.Lang.Runtime;
 			centerRight = false;
 			right = false;
 			farRight = false;
-			pattern = UnityEngine.Random.Range(0, 4 + 2);
+			pattern = UnityEngine.Random.Range(0, 6);
 			if(CarCount == 2)
 			{
 				if(pattern == 0)
