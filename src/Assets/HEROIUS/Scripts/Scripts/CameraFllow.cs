@@ -22,8 +22,8 @@ public class CameraFllow : MonoBehaviour  {
 	// Update is called once per frame
 	public virtual void Update () {
 		MyDeltaTime=Time.deltaTime;
-		if(MyDeltaTime>((float)0.1))
-			MyDeltaTime=(float)0.1;
+		if(MyDeltaTime>0.1f)
+			MyDeltaTime=0.1f;
 		
 		CamTargetPos=ViewNormal.transform;
 		if(CamView=="Up")
@@ -83,14 +83,14 @@ public class CameraFllow : MonoBehaviour  {
 		
 		{
 			{
-				float newX=transform.position.x+(((Random.Range(0-CarControl.CarSpeed,CarControl.CarSpeed)*MyDeltaTime))/((float)40));
+				float newX=transform.position.x+(((Random.Range(0-CarControl.CarSpeed,CarControl.CarSpeed)*MyDeltaTime))/40f);
 				Vector3 pos=transform.position;
 				pos.x=newX;
 				transform.position=pos;
 			}
 		}
 		{
-			float newY=transform.position.y+(((Random.Range(0-CarControl.CarSpeed,CarControl.CarSpeed)*MyDeltaTime))/((float)40));
+			float newY=transform.position.y+(((Random.Range(0-CarControl.CarSpeed,CarControl.CarSpeed)*MyDeltaTime))/40f);
 			Vector3 pos=transform.position;
 			pos.y=newY;
 			transform.position=pos;

@@ -26,30 +26,30 @@ public class CarPolise : MonoBehaviour  {
 	float PolicDuration=3;
 	float PolicStartTime=3;
 	
-	Vector3 PolicOldPos=new Vector3((float)0,(float)0, (float)0);
-	Vector3 PlayerOldPos=new Vector3((float)0,(float)0, (float)0);
+	Vector3 PolicOldPos=new Vector3(0f,0f, 0f);
+	Vector3 PlayerOldPos=new Vector3(0f,0f, 0f);
 	
 	float LastShot;
-	Vector3 MuzzleScale=new Vector3((float)0.03, (float)0.03, (float)0.03);
+	Vector3 MuzzleScale=new Vector3(0.03f, 0.03f, 0.03f);
 	
 	// Use this for initialization
 	public virtual void Start () {
 		Mask_AllCars=1280;
 	}
 	
-	float LSpace=(float)200;
-	float RSpace=(float)200;
+	float LSpace=200f;
+	float RSpace=200f;
 	
 	int Mask_AllCars;
 	
 	// Update is called once per frame
 	public virtual void Update () {
 		if(PolicStatus=="Enable"){
-			PolicLight.transform.Rotate((float)0,(float)0,Time.deltaTime*1300);
-			PolicZSpeed=PolicZSpeed+((((CarControl.CarSpeed-PolicZSpeed)))/((float)40));
+			PolicLight.transform.Rotate(0f,0f,Time.deltaTime*1300);
+			PolicZSpeed=PolicZSpeed+((((CarControl.CarSpeed-PolicZSpeed)))/40f);
 			
 			
-			if(TimeOfLastSpeed+((float)0.5)<Time.time){
+			if(TimeOfLastSpeed+0.5f<Time.time){
 				TimeOfLastSpeed=Time.time;
 				
 				if(transform.position.z<CarPos.transform.position.z-5)
@@ -69,7 +69,7 @@ public class CarPolise : MonoBehaviour  {
 			}
 		
 			
-			if(PolicZSpeedInUse>((float)PolicZSpeed))
+			if(PolicZSpeedInUse>PolicZSpeed)
 				PolicZSpeedInUse=PolicZSpeedInUse-(Time.deltaTime*20);
 			else
 				PolicZSpeedInUse=PolicZSpeedInUse+(Time.deltaTime*20);
@@ -90,40 +90,40 @@ public class CarPolise : MonoBehaviour  {
 				}
 			}
 			
-			if(transform.position.z<CarPos.transform.position.z-((float)0.5)){
-				if(transform.position.x<CarPos.transform.position.x-((float)0.05))
+			if(transform.position.z<CarPos.transform.position.z-0.5f){
+				if(transform.position.x<CarPos.transform.position.x-0.05f)
 					PolicMoveDir=1;
-				else if(transform.position.x>CarPos.transform.position.x+((float)0.05))
+				else if(transform.position.x>CarPos.transform.position.x+0.05f)
 					PolicMoveDir=-1;
 			}else{
-				PolicMoveDir=(float)0;
+				PolicMoveDir=0f;
 			}
 			
-			LSpace=(float)200;
+			LSpace=200f;
 			RayPos=transform.position;
-			RayPos.x=RayPos.x-((float)0.2);
-			RayPos.z=RayPos.z-((float)0.4);
-			if (Physics.Raycast(RayPos, new Vector3((float)0, (float)0, (float)1), out hitL,(float)PoliceViewRange,Mask_AllCars))
+			RayPos.x=RayPos.x-0.2f;
+			RayPos.z=RayPos.z-0.4f;
+			if (Physics.Raycast(RayPos, new Vector3(0f, 0f, 1f), out hitL,PoliceViewRange,Mask_AllCars))
 				if(hitL.collider.tag=="Car" || hitL.collider.tag=="Tank"){
 					
 					LSpace=hitL.distance;
 					
-					if(LSpace<((float)1.2)){
+					if(LSpace<1.2f){
 						((AudioSource)PolicLight.GetComponent(typeof(AudioSource))).audio.Play();
 						PolicLife--;
 	
 						((CarTasadof)hitL.collider.gameObject.GetComponent(typeof(CarTasadof))).hit();
 					}
 				}
-			RSpace=(float)200;
+			RSpace=200f;
 			RayPos=transform.position;
-			RayPos.x=RayPos.x+((float)0.35);
-			RayPos.z=RayPos.z-((float)0.4);
-			if (Physics.Raycast(RayPos, new Vector3((float)0, (float)0, (float)1), out hitR,(float)PoliceViewRange,Mask_AllCars))
+			RayPos.x=RayPos.x+0.35f;
+			RayPos.z=RayPos.z-0.4f;
+			if (Physics.Raycast(RayPos, new Vector3(0f, 0f, 1f), out hitR,PoliceViewRange,Mask_AllCars))
 				if(hitR.collider.tag=="Car" || hitR.collider.tag=="Tank"){
 					RSpace=hitR.distance;
 					
-					if(RSpace<((float)1.2)){
+					if(RSpace<1.2f){
 						((AudioSource)PolicLight.GetComponent(typeof(AudioSource))).audio.Play();
 						PolicLife--;
 						
@@ -134,20 +134,20 @@ public class CarPolise : MonoBehaviour  {
 			
 			if(PolicLife<=0 || PolicStartTime+PolicDuration<Time.time)
 			{
-				LevelMenu.SlowMotionZ=transform.position.z+(float)1;
+				LevelMenu.SlowMotionZ=transform.position.z+1f;
 				PolicStatus="Disable";
 				CameraFllow.CamView="Normal";
 			}
 			
 			if(LSpace<RSpace && LSpace<PoliceViewRange)
-				PolicMoveDir=(float)3;
+				PolicMoveDir=3f;
 			
 			if(RSpace<LSpace && RSpace<PoliceViewRange)
 				PolicMoveDir=(-3);
 			
 			
 			PolicXSpeed=PolicXSpeed+(20*Time.deltaTime*PolicMoveDir);
-			PolicXSpeed=PolicXSpeed*((float)0.9);
+			PolicXSpeed=PolicXSpeed*0.9f;
 			
 			{
 				float newX=transform.position.x+PolicXSpeed*Time.deltaTime;
@@ -157,7 +157,7 @@ public class CarPolise : MonoBehaviour  {
 			}
 			
 			{
-				float shadowX=transform.position.x+((float)0.15);
+				float shadowX=transform.position.x+0.15f;
 				Vector3 shadowPos=Shadow.transform.position;
 				shadowPos.x=shadowX;
 				Shadow.transform.position=shadowPos;
@@ -169,8 +169,8 @@ public class CarPolise : MonoBehaviour  {
 				Shadow.transform.position=shadowPos;
 			}
 				
-			if(Mathf.Abs(transform.position.z+1-CarPos.transform.position.z)<((float)2) &&
-				Mathf.Abs(transform.position.x-CarPos.transform.position.x)<((float)1.2)){
+			if(Mathf.Abs(transform.position.z+1-CarPos.transform.position.z)<2f &&
+				Mathf.Abs(transform.position.x-CarPos.transform.position.x)<1.2f){
 					if(!((AudioSource)Tirbar.GetComponent(typeof(AudioSource))).audio.isPlaying)
 						((AudioSource)Tirbar.GetComponent(typeof(AudioSource))).audio.Play();
 					
@@ -184,10 +184,10 @@ public class CarPolise : MonoBehaviour  {
 						Tirbar.transform.rotation=rot;
 					}
 					
-					if(LastShot+((float)0.08)<Time.time)
+					if(LastShot+0.08f<Time.time)
 					{				
 						LastShot=Time.time;
-						GUI_Life.Life-= (float)0.01;
+						GUI_Life.Life-= 0.01f;
 						
 						StartCoroutine_Auto(MuzzleShot());
 					}
@@ -201,11 +201,11 @@ public class CarPolise : MonoBehaviour  {
 	}
 	
 	public virtual IEnumerator  MuzzleShot (){
-		Muzzle.transform.Rotate((float)0,(float)Random.Range(0,180), (float)0);
+		Muzzle.transform.Rotate(0f,Random.Range(0,180), 0f);
 		Muzzle.renderer.enabled=true;
-		MuzzleScale=new Vector3((float)0.01, (float)0.01, (float)0.01);
+		MuzzleScale=new Vector3(0.01f, 0.01f, 0.01f);
 		Muzzle.transform.localScale=MuzzleScale;
-		yield return new WaitForSeconds((float)0.03);
+		yield return new WaitForSeconds(0.03f);
 		Muzzle.renderer.enabled=false;
 	}
 	
@@ -221,35 +221,35 @@ public class CarPolise : MonoBehaviour  {
 			
 			ZSpeedNesbat=(transform.position.z-PolicOldPos.z)/(PlayerPos.z-PlayerOldPos.z);
 			
-			if(Mathf.Abs(transform.position.z-PlayerPos.z)<((float)1))
-				if(Mathf.Abs(transform.position.x-CarPos.transform.position.x)<((float)0.7))
+			if(Mathf.Abs(transform.position.z-PlayerPos.z)<1f)
+				if(Mathf.Abs(transform.position.x-CarPos.transform.position.x)<0.7f)
 				{
-					if(Mathf.Abs(PolicOldPos.x-PlayerOldPos.x)<((float)0.5)){
+					if(Mathf.Abs(PolicOldPos.x-PlayerOldPos.x)<0.5f){
 						PolicZSpeed=PolicZSpeed/ZSpeedNesbat/ZSpeedNesbat;
 						CarControl.CarSpeed=CarControl.CarSpeed*ZSpeedNesbat*ZSpeedNesbat;
 					}
 					
-					if(Mathf.Abs(PolicOldPos.z-PlayerOldPos.z)<((float)0.8)){
+					if(Mathf.Abs(PolicOldPos.z-PlayerOldPos.z)<0.8f){
 						{
-							CarsCenter=((transform.position+CarPos.transform.position))/((float)2);
+							CarsCenter=((transform.position+CarPos.transform.position))/2f;
 							if(PolicOldPos.x<PlayerOldPos.x){
 								PolicXSpeed=-1;
-								float policeX=CarsCenter.x-((float)0.35);
+								float policeX=CarsCenter.x-0.35f;
 								Vector3 policePos=transform.position;policePos.x=policeX;
 								transform.position=policePos;
 								
-								float playerX=CarsCenter.x+((float)0.35);
+								float playerX=CarsCenter.x+0.35f;
 								Vector3 playerCarPos=CarPos.transform.position;playerCarPos.x=playerX;
 								CarPos.transform.position=playerCarPos;
 								
 							}else{
 								PolicXSpeed=1;
 								
-								float policeX=CarsCenter.x+((float)0.35);
+								float policeX=CarsCenter.x+0.35f;
 								Vector3 policePos=transform.position;policePos.x=policeX;
 								transform.position=policePos;
 								
-								float playerX=CarsCenter.x-((float)0.35);
+								float playerX=CarsCenter.x-0.35f;
 								Vector3 playerCarPos=CarPos.transform.position;playerCarPos.x=playerX;
 								CarPos.transform.position=playerCarPos;
 								
@@ -268,7 +268,7 @@ public class CarPolise : MonoBehaviour  {
 	public virtual void StartPolice (int PLife,int PDuration){
 		if(PolicStatus=="Disable"){
 			PolicZSpeed=CarControl.CarSpeed*1;
-			PolicZSpeedInUse=(float)PolicZSpeed;
+			PolicZSpeedInUse=PolicZSpeed;
 			
 			{
 				float newZ=CarPos.transform.position.z-8;
@@ -277,7 +277,7 @@ public class CarPolise : MonoBehaviour  {
 				transform.position=pos;
 			}
 			{
-				int newX=((int)0);
+				int newX=0;
 				Vector3 pos=transform.position;
 				pos.x=newX;
 				transform.position=pos;
