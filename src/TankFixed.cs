@@ -99,9 +99,7 @@ public class TankFixed : MonoBehaviour
 
 	public void ResetCar(float XXX, float ZZZ)
 	{
-		transform.position = transform.position with { x = XXX };
-		transform.position = transform.position with { y = 0.08f };
-		transform.position = transform.position with { z = ZZZ };
+		transform.position = new Vector3(XXX, 0.08f, ZZZ);
 		IsCollidable = true;
 		TasadofMovement = new Vector3(0f, 0f, 0f);
 		transform.eulerAngles = new Vector3(-90f, UnityEngine.Random.Range(-180, 180), 0f);

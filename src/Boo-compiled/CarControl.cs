@@ -146,16 +146,14 @@ using Boo.Lang.Runtime;
 				if (((PlayerGun.transform.localPosition.z > 0.1772492f) 
 							&& GunAmmo == 0))
 				{
-					PlayerGun.transform.localPosition = PlayerGun.transform.localPosition with { z = PlayerGun.transform.localPosition.z - 0.02f };
-					PlayerGun.transform.localPosition = PlayerGun.transform.localPosition with { y = PlayerGun.transform.localPosition.y - 0.02f };
+					PlayerGun.transform.localPosition = PlayerGun.transform.localPosition with { z = PlayerGun.transform.localPosition.z - 0.02f, y = PlayerGun.transform.localPosition.y - 0.02f };
 				}
 				else
 				{
 					if (((PlayerGun.transform.localPosition.z < 0.3332143f) 
 								&& GunAmmo > 0))
 					{
-						PlayerGun.transform.localPosition = PlayerGun.transform.localPosition with { z = PlayerGun.transform.localPosition.z + 0.02f };
-						PlayerGun.transform.localPosition = PlayerGun.transform.localPosition with { y = PlayerGun.transform.localPosition.y + 0.02f };
+						PlayerGun.transform.localPosition = PlayerGun.transform.localPosition with { z = PlayerGun.transform.localPosition.z + 0.02f, y = PlayerGun.transform.localPosition.y + 0.02f };
 					}
 				}
 				
@@ -550,8 +548,7 @@ using Boo.Lang.Runtime;
 						LayiScore = ( ( LayiNum * 30 ) - 10 );
 						Score.Set(Score.Get() + LayiScore);
 						GUI_LayiScore.text = RuntimeServices.op_Addition(" ", LayiScore);
-						GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { y = 0.3f };
-						GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { x = CarBody.transform.position.x + 0.1f };
+						GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { y = 0.3f, x = CarBody.transform.position.x + 0.1f };
 						GUI_LayiScore.renderer.enabled = true;
 						((AudioSource) BackWhell.GetComponent(typeof(AudioSource))).audio.volume = ( 0.2f + ( LayiNum * 0.1f ) );
 						((AudioSource) BackWhell.GetComponent(typeof(AudioSource))).audio.pitch = ( 0.4f + ( LayiNum * 0.3f ) );
@@ -579,22 +576,19 @@ using Boo.Lang.Runtime;
 					
 				}
 				
-				GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { y = GUI_LayiScore.transform.position.y + ( Time.deltaTime * 1.5f ) };
-				GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { z = CarBody.transform.position.z - 0.5f };
+				GUI_LayiScore.transform.position = GUI_LayiScore.transform.position with { y = GUI_LayiScore.transform.position.y + ( Time.deltaTime * 1.5f ), z = CarBody.transform.position.z - 0.5f };
 				if ((GUI_LayiScore.transform.position.y > 1))
 				{
 					GUI_LayiScore.renderer.enabled = false;
 				}
 				
-				GUI_ZScore.transform.position = GUI_ZScore.transform.position with { y = GUI_ZScore.transform.position.y + ( Time.deltaTime * 1.2f ) };
-				GUI_ZScore.transform.position = GUI_ZScore.transform.position with { z = CarBody.transform.position.z - 0.5f };
+				GUI_ZScore.transform.position = GUI_ZScore.transform.position with { y = GUI_ZScore.transform.position.y + ( Time.deltaTime * 1.2f ), z = CarBody.transform.position.z - 0.5f };
 				if ((GUI_ZScore.transform.position.y > 0.8f))
 				{
 					GUI_ZScore.renderer.enabled = false;
 				}
 				
-				GUI_ZScore2.transform.position = GUI_ZScore2.transform.position with { y = GUI_ZScore2.transform.position.y + ( Time.deltaTime * 1.2f ) };
-				GUI_ZScore2.transform.position = GUI_ZScore2.transform.position with { z = CarBody.transform.position.z - 0.5f };
+				GUI_ZScore2.transform.position = GUI_ZScore2.transform.position with { y = GUI_ZScore2.transform.position.y + ( Time.deltaTime * 1.2f ), z = CarBody.transform.position.z - 0.5f };
 				if ((GUI_ZScore2.transform.position.y > 0.8f))
 				{
 					GUI_ZScore2.renderer.enabled = false;
@@ -647,8 +641,7 @@ using Boo.Lang.Runtime;
 				{
 					GUI_ZScoreIndex = false;
 					GUI_ZScore.text = RuntimeServices.op_Addition(" ", Amount);
-					GUI_ZScore.transform.position = GUI_ZScore.transform.position with { y = 0.3f };
-					GUI_ZScore.transform.position = GUI_ZScore.transform.position with { x = CarBody.transform.position.x - 0.1f };
+					GUI_ZScore.transform.position = GUI_ZScore.transform.position with { y = 0.3f, x = CarBody.transform.position.x - 0.1f };
 					if ((Amount > 0))
 					{
 						GUI_ZScore.characterSize = ( ( Amount + 150 ) * 0.0004f );
@@ -660,8 +653,7 @@ using Boo.Lang.Runtime;
 				{
 					GUI_ZScoreIndex = true;
 					GUI_ZScore2.text = RuntimeServices.op_Addition(" ", Amount);
-					GUI_ZScore2.transform.position = GUI_ZScore2.transform.position with { y = 0.3f };
-					GUI_ZScore2.transform.position = GUI_ZScore2.transform.position with { x = CarBody.transform.position.x - 0.1f };
+					GUI_ZScore2.transform.position = GUI_ZScore2.transform.position with { y = 0.3f, x = CarBody.transform.position.x - 0.1f };
 					if ((Amount > 0))
 					{
 						GUI_ZScore2.characterSize = ( ( Amount + 10 ) * 0.001f );

@@ -11,9 +11,7 @@ public class Fallow : UnityEngine.MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		base.transform.position = base.transform.position with { x = Target.transform.position.x };
-		base.transform.position = base.transform.position with { y = Target.transform.position.y };
-		base.transform.position = base.transform.position with { z = Target.transform.position.z };
+		base.transform.position = Target.transform.position;
 	}
 
 	public virtual void Main()

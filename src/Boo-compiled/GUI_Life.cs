@@ -30,10 +30,7 @@ public class GUI_Life : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		ScreenFade.pixelInset = ScreenFade.pixelInset with { width = UnityEngine.Screen.width };
-		ScreenFade.pixelInset = ScreenFade.pixelInset with { height = UnityEngine.Screen.height };
-		ScreenFade.pixelInset = ScreenFade.pixelInset with { x = 0 - UnityEngine.Screen.width / 2 };
-		ScreenFade.pixelInset = ScreenFade.pixelInset with { y = 0 - UnityEngine.Screen.height / 2 };
+		ScreenFade.pixelInset = ScreenFade.pixelInset with { width = UnityEngine.Screen.width, height = UnityEngine.Screen.height, x = 0 - UnityEngine.Screen.width / 2, y = 0 - UnityEngine.Screen.height / 2 };
 		LifeMax = UnityEngine.PlayerPrefs.GetInt("LifeMax", 1);
 		Life = LifeMax;
 	}

@@ -117,8 +117,7 @@ public class Helicopter : MonoBehaviour
 				TargetSpeed = CarControl.CarSpeed;
 			}
 			TargetPos.z = TargetPos.z + TargetSpeed * UnityEngine.Time.deltaTime;
-			Target.transform.position = Target.transform.position with { x = Target.transform.position.x + (TargetPos.x - Target.transform.position.x) * 0.1f };
-			Target.transform.position = Target.transform.position with { z = Target.transform.position.z + (TargetPos.z - Target.transform.position.z) * 0.1f };
+			Target.transform.position = Target.transform.position with { x = Target.transform.position.x + (TargetPos.x - Target.transform.position.x) * 0.1f, z = Target.transform.position.z + (TargetPos.z - Target.transform.position.z) * 0.1f };
 			Target.transform.Rotate(0f, 80f * UnityEngine.Time.deltaTime, 0f);
 		}
 		else
@@ -177,8 +176,7 @@ public class Helicopter : MonoBehaviour
 	{
 		RocketCount = RCount;
 		IsHeliEnabled = true;
-		base.transform.position = base.transform.position with { x = -10 };
-		base.transform.position = base.transform.position with { z = CarPos.transform.position.z + 9f };
+		base.transform.position = base.transform.position with { x = -10, z = CarPos.transform.position.z + 9f };
 		VelocityZ = CarControl.CarSpeed;
 		CameraFllow.CamView = "Up";
 		Target.transform.position = CarPos.transform.position;
